@@ -127,7 +127,7 @@ namespace ZenvoLin.Class
                  || SClsCommonDirectory.IsDirectory(this._strDirBatch)
                  == false)
                 {
-                    throw new ExCommonNullInstance(null);
+                    throw new ExCommonNullInstance();
                 }
 
                 if (SClsCommonDirectory.IsDirectory(this._strDirBatch))
@@ -164,7 +164,7 @@ namespace ZenvoLin.Class
                  || SClsCommonDirectory.IsDirectory(this._strDirWork)
                  == false)
                 {
-                    throw new ExCommonNullInstance(null);
+                    throw new ExCommonNullInstance();
                 }
 
                 if (SClsCommonDirectory.IsDirectory(this._strDirWork))
@@ -223,7 +223,7 @@ namespace ZenvoLin.Class
                  || ((SClsCommonFile.IsFile(paramTargetPath) == false)
                   && (SClsCommonDirectory.IsDirectory(paramTargetPath) == false)))
                 {
-                    throw new ExCommonParameter(null);
+                    throw new ExCommonParameter();
                 }
 
                 if (SClsCommonUtil.IsNullValue(paramCompressPath))
@@ -248,7 +248,7 @@ namespace ZenvoLin.Class
                     }
                     else
                     {
-                        throw new ExCommonParameter(null);
+                        throw new ExCommonParameter();
                     }
 
                     if (SClsCommonUtil.IsNullValue(strPathDir)
@@ -303,14 +303,14 @@ namespace ZenvoLin.Class
                 {
                     if (SClsCommonUtil.IsNullValue(this._strPathBatch))
                     {
-                        throw new ExCommonNullInstance(null);
+                        throw new ExCommonNullInstance();
                     }
 
                     if (paramTargetPath == null
                      || paramTargetPath.Length < 1
                      || SClsCommonUtil.IsNullValue(paramCompressPath))
                     {
-                        throw new ExCommonParameter(null);
+                        throw new ExCommonParameter();
                     }
 
                     if (paramCompressPath.ToLower().EndsWith(paramSelf ? PCST_EXTENSION_SELF : PCST_EXTENSION_ZIP)

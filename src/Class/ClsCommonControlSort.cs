@@ -34,7 +34,7 @@ namespace ZenvoLin.Class
             {
                 if (paramCtrl == null)
                 {
-                    throw new ExCommonParameter(null);
+                    throw new ExCommonParameter();
                 }
 
                 intNestLevel = SClsCommonUtil.ControlLevel(paramCtrl);

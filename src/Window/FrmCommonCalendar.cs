@@ -397,7 +397,7 @@ namespace ZenvoLin.Window {
                 // パラメータチェック
                 // --------------------
                 if (sender == null || !(sender is Button)) {
-                    throw new ExCommonParameter(null);
+                    throw new ExCommonParameter();
                 }
 
                 string strYYYYMM = this.SelectedYYYYMM;
@@ -455,7 +455,7 @@ namespace ZenvoLin.Window {
                 // パラメータチェック
                 // --------------------
                 if (sender == null || !(sender is Button)) {
-                    throw new ExCommonParameter(null);
+                    throw new ExCommonParameter();
                 }
                 Button btnWk = (Button)sender;
 
@@ -965,7 +965,7 @@ namespace ZenvoLin.Window {
                 // パラメータチェック
                 // --------------------
                 if (SClsCommonUtil.IsNullValue(paramMonth) || !Regex.IsMatch(paramMonth, @"^\d{4}/?\d{2}$")) {
-                    throw new ExCommonParameter(null);
+                    throw new ExCommonParameter();
                 }
 
                 // The month is normalised to "yyyy/MM" so it can be compared with _dateMin's text

@@ -23,7 +23,7 @@ namespace ZenvoLin.Class.Error
         /// <summary>
         /// The array binds to params object[], so each element fills {0}, {1} and so on.
         /// </summary>
-        public ExCommonSystem(string paramFormat, string[] paramValues)
+        public ExCommonSystem(string paramFormat, params string[] paramValues)
         : base(string.Format(paramFormat, paramValues))
         { }
     }

@@ -259,7 +259,7 @@ namespace ZenvoLin.Class.Singleton
                 // パス未設定ならエラー
                 if (SClsCommonUtil.IsNullValue(_strPath))
                 {
-                    throw new Class.Error.ExCommonNullInstance(null);
+                    throw new Class.Error.ExCommonNullInstance();
                 }
                 // バッファがないなら抜ける
                 if (_listBuff == null || _listBuff.Count < 1)

@@ -603,6 +603,91 @@ namespace ZenvoLin.Class.Static
         }
         #endregion
 
+        #region CSV結合・分割処理
+        /// <summary>
+        /// CSV結合処理
+        /// </summary>
+        /// <param name="paramValues">[I/ ]文字列配列</param>
+        /// <param name="paramIsTab">[I/ ]True：タブ区切り、False：カンマ区切り</param>
+        /// <param name="paramQuote">[I/ ]True：ダブルクォーテーションで囲む(中の"は""にする)</param>
+        /// <returns>結合文字列</returns>
+        public static String JoinCsv(this IEnumerable<String> paramValues, Boolean paramIsTab = false, Boolean paramQuote = true)
+        {
+            try
+            {
+                if (paramValues == null)
+                {
+                    throw new ExCommonParameter();
+                }
+
+                String strQuote = SClsCommonInfo.GCST_CHAR_DOUBLEQUOTATION;
+                return String.Join(paramIsTab ? SClsCommonInfo.GCST_CHAR_TAB : ",",
+                                   paramValues.Select(v => paramQuote ? strQuote + (v ?? String.Empty).Replace(strQuote, strQuote + strQuote) + strQuote : (v ?? String.Empty)).ToArray());
+            }
+            catch (Exception objExp)
+            {
+                String strExp;
+
+                //例外メッセージ
+                strExp = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strExp += Regex.Match(objExp.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strExp += @"エラー種類：" + objExp.GetType().Name + Environment.NewLine;
+                strExp += @"--------------------------------------------------" + Environment.NewLine + objExp.Message;
+
+                throw new Exception(strExp, objExp);
+            }
+        }
+
+        /// <summary>
+        /// CSV分割処理(JoinCsvの逆、""は"に戻す)
+        /// </summary>
+        /// <param name="paramValue">[I/ ]CSV1行</param>
+        /// <param name="paramIsTab">[I/ ]True：タブ区切り、False：カンマ区切り</param>
+        /// <returns>文字列配列</returns>
+        public static String[] SplitCsv(String paramValue, Boolean paramIsTab = false)
+        {
+            try
+            {
+                if (paramValue == null)
+                {
+                    throw new ExCommonParameter();
+                }
+
+                Char chrSplit = paramIsTab ? '\t' : ',';
+                List<String> lstRet = new List<String>();
+                System.Text.StringBuilder sbItem = new System.Text.StringBuilder();
+                Boolean booQuote = false;
+                for (int i = 0; i < paramValue.Length; i++)
+                {
+                    Char chrOne = paramValue[i];
+                    if (booQuote)
+                    {
+                        if (chrOne != '"') { sbItem.Append(chrOne); }
+                        else if (i + 1 < paramValue.Length && paramValue[i + 1] == '"') { sbItem.Append(chrOne); i++; }
+                        else { booQuote = false; }
+                    }
+                    else if (chrOne == '"') { booQuote = true; }
+                    else if (chrOne == chrSplit) { lstRet.Add(sbItem.ToString()); sbItem.Clear(); }
+                    else { sbItem.Append(chrOne); }
+                }
+                lstRet.Add(sbItem.ToString());
+                return lstRet.ToArray();
+            }
+            catch (Exception objExp)
+            {
+                String strExp;
+
+                //例外メッセージ
+                strExp = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strExp += Regex.Match(objExp.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strExp += @"エラー種類：" + objExp.GetType().Name + Environment.NewLine;
+                strExp += @"--------------------------------------------------" + Environment.NewLine + objExp.Message;
+
+                throw new Exception(strExp, objExp);
+            }
+        }
+        #endregion
+
         #region 文字列配列並び替え処理
         /// <summary>
         /// 文字列配列並び替え処理
@@ -753,6 +838,21 @@ namespace ZenvoLin.Class.Static
 
                 throw new Exception(strExp, objExp);
             }
+        }
+
+        /// <summary>
+        /// 基底クラスの型を全て取得(直近の基底クラスからObjectまで)
+        /// </summary>
+        /// <param name="paramType">[I/ ]型</param>
+        /// <returns>基底クラスの型配列</returns>
+        private static Type[] GetAllBaseType(Type paramType)
+        {
+            List<Type> lstRet = new List<Type>();
+            for (Type typBase = paramType == null ? null : paramType.BaseType; typBase != null; typBase = typBase.BaseType)
+            {
+                lstRet.Add(typBase);
+            }
+            return lstRet.ToArray();
         }
 
         /// <summary>

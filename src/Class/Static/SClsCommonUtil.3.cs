@@ -25,7 +25,7 @@ namespace ZenvoLin.Class.Static {
         /// </summary>
         /// <param name="paramTable">複製元DataTableオブジェクト</param>
         /// <returns>複製されたDataTableオブジェクト</returns>
-        public static DataTable CloneDataTable(DataTable paramTable) {
+        public static DataTable CloneDataTable(this DataTable paramTable) {
 
             // Stays false until a successful return, and the finally block relies on that.
             bool blnFlg = false;
@@ -614,7 +614,7 @@ namespace ZenvoLin.Class.Static {
         /// BOOLに型変換する。
         /// TrueFalseの文字列やオブジェクト・整数を変換する。
         /// </summary>
-        public static bool ConvBoolean(object paramValue) {
+        public static bool ConvBoolean(this object paramValue) {
 
             bool blnValue = false;
             try {

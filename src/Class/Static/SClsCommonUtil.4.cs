@@ -48,6 +48,57 @@ namespace ZenvoLin.Class.Static
                 throw new Exception(strExceptionMessage, ex);
             }
         }
+
+        /// <summary>
+        /// コンボボックスの項目とデータソースを消去
+        /// </summary>
+        public static void ClearControl(ref ComboBox prmretComboBox)
+        {
+            try
+            {
+                if (prmretComboBox == null) { throw new ExCommonParameter(); }
+                // バインド中は Items.Clear できないため、先にデータソースを外す
+                prmretComboBox.DataSource = null;
+                prmretComboBox.Items.Clear();
+                prmretComboBox.Text = String.Empty;
+            }
+            catch (Exception ex)
+            {
+                string strExceptionMessage = string.Empty;
+
+                strExceptionMessage = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "--------------------------------------------------" + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + ex.Message;
+                throw new Exception(strExceptionMessage, ex);
+            }
+        }
+
+        /// <summary>
+        /// リストボックスの項目とデータソースを消去
+        /// </summary>
+        public static void ClearControl(ref ListBox prmretListBox)
+        {
+            try
+            {
+                if (prmretListBox == null) { throw new ExCommonParameter(); }
+                // バインド中は Items.Clear できないため、先にデータソースを外す
+                prmretListBox.DataSource = null;
+                prmretListBox.Items.Clear();
+            }
+            catch (Exception ex)
+            {
+                string strExceptionMessage = string.Empty;
+
+                strExceptionMessage = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "--------------------------------------------------" + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + ex.Message;
+                throw new Exception(strExceptionMessage, ex);
+            }
+        }
         #endregion
 
         #region SGetTabIndex
@@ -429,6 +480,45 @@ namespace ZenvoLin.Class.Static
                 throw new Exception(strExceptionMessage, ex);
             }
         }
+
+        /// <summary>
+        /// パスを短い形式(8.3形式、cmdへ引用符無しで渡せる形)、または長い形式に変換する
+        /// </summary>
+        /// <param name="paramPath">ファイル、またはフォルダのパス</param>
+        /// <param name="paramShort">true:短い形式 false:長い形式</param>
+        /// <returns>変換後のパス</returns>
+        public static string ConvPath(string paramPath, bool paramShort = true)
+        {
+            try
+            {
+                if (IsNullValue(paramPath)) { throw new ExCommonParameter(); }
+
+                StringBuilder sbPath = new StringBuilder(260);
+                uint uintLen = paramShort ? GetShortPathName(paramPath, sbPath, (uint)sbPath.Capacity) : GetLongPathName(paramPath, sbPath, (uint)sbPath.Capacity);
+                // バッファ不足の時は必要な文字数(終端含む)が返る
+                if (uintLen > sbPath.Capacity)
+                {
+                    sbPath = new StringBuilder((int)uintLen);
+                    uintLen = paramShort ? GetShortPathName(paramPath, sbPath, (uint)sbPath.Capacity) : GetLongPathName(paramPath, sbPath, (uint)sbPath.Capacity);
+                }
+                if (uintLen == 0 || uintLen > sbPath.Capacity)
+                {
+                    throw new ExCommonSystem("パスの変換に失敗。[{0}]", paramPath);
+                }
+                return sbPath.ToString();
+            }
+            catch (Exception ex)
+            {
+                string strExceptionMessage = string.Empty;
+
+                strExceptionMessage = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "--------------------------------------------------" + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + ex.Message;
+                throw new Exception(strExceptionMessage, ex);
+            }
+        }
         #endregion
         #region SWindowActive
 
@@ -637,6 +727,42 @@ namespace ZenvoLin.Class.Static
             }
 
         }
+
+        /// <summary>
+        /// バッチを実行して終了コードを返す(タイムアウト時はint.MinValue、プロセスは終了させる)
+        /// </summary>
+        /// <param name="paramBatchPath">バッチファイルのパス</param>
+        /// <param name="paramWindowStyle">ウィンドウの表示状態</param>
+        /// <param name="paramTimeoutMilliSecond">タイムアウト(ミリ秒、1未満は無制限)</param>
+        /// <returns>終了コード</returns>
+        public static int BatchExecute(string paramBatchPath, ProcessWindowStyle paramWindowStyle = ProcessWindowStyle.Hidden, int paramTimeoutMilliSecond = -1)
+        {
+            ClsCommonCallBatch clsBatch = null;
+            try
+            {
+                clsBatch = new ClsCommonCallBatch();
+                return clsBatch.Execute(paramBatchPath, paramWindowStyle, paramTimeoutMilliSecond);
+            }
+            catch (Exception ex)
+            {
+                string strExceptionMessage = string.Empty;
+
+                strExceptionMessage = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "--------------------------------------------------" + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + ex.Message;
+                throw new Exception(strExceptionMessage, ex);
+            }
+            finally
+            {
+                if (clsBatch != null)
+                {
+                    clsBatch.Dispose();
+                    clsBatch = null;
+                }
+            }
+        }
         #endregion
 
         #region SRgb
@@ -660,6 +786,34 @@ namespace ZenvoLin.Class.Static
                 paramBlue = paramBlue < 1 ? 0 : paramBlue > 255 ? 255 : paramBlue;
 
                 return Color.FromArgb(paramRed, paramGreen, paramBlue);
+            }
+            catch (Exception ex)
+            {
+                string strExceptionMessage = string.Empty;
+
+                strExceptionMessage = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + "--------------------------------------------------" + Environment.NewLine;
+                strExceptionMessage = strExceptionMessage + ex.Message;
+                throw new Exception(strExceptionMessage, ex);
+            }
+        }
+
+        /// <summary>
+        /// 2色の中間色を取得する
+        /// </summary>
+        /// <param name="paramColor1"></param>
+        /// <param name="paramColor2"></param>
+        /// <returns></returns>
+        public static Color CreateIntermediateColor(Color paramColor1, Color paramColor2)
+        {
+            try
+            {
+                return Color.FromArgb((paramColor1.A + paramColor2.A) / 2,
+                                      (paramColor1.R + paramColor2.R) / 2,
+                                      (paramColor1.G + paramColor2.G) / 2,
+                                      (paramColor1.B + paramColor2.B) / 2);
             }
             catch (Exception ex)
             {

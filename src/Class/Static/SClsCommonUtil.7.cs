@@ -41,7 +41,7 @@ namespace ZenvoLin.Class.Static
                  || !SClsCommonDirectory.IsDirectory(paramOutputDir)
                  || paramSplitPiece < 1)
                 {
-                    throw new Error.ExCommonParameter(null);
+                    throw new Error.ExCommonParameter();
                 }
 
                 if (paramSplitPiece < 2)
@@ -412,7 +412,7 @@ namespace ZenvoLin.Class.Static
                 if (IsEmptyDate(paramDateFrom)
                  || IsEmptyDate(paramDateTo))
                 {
-                    throw new Error.ExCommonParameter(null);
+                    throw new Error.ExCommonParameter();
                 }
 
                 #endregion
@@ -532,7 +532,7 @@ namespace ZenvoLin.Class.Static
 
                 if (paramControl == null)
                 {
-                    throw new Error.ExCommonParameter(null);
+                    throw new Error.ExCommonParameter();
                 }
 
                 #endregion
@@ -583,7 +583,7 @@ namespace ZenvoLin.Class.Static
                 if (paramControls == null
                  || paramControls.Length < 1)
                 {
-                    throw new Error.ExCommonParameter(null);
+                    throw new Error.ExCommonParameter();
                 }
 
                 #endregion
@@ -664,7 +664,7 @@ namespace ZenvoLin.Class.Static
                     (!SClsCommonFile.IsFile(paramPathTarget) && !SClsCommonDirectory.IsDirectory(paramPathTarget))
                     || (!IsNullValue(paramOutputDir) && !SClsCommonDirectory.IsDirectory(paramOutputDir))))
                 {
-                    throw new Error.ExCommonParameter(null);
+                    throw new Error.ExCommonParameter();
                 }
 
                 #endregion

@@ -74,6 +74,19 @@ namespace ZenvoLin.Class.Static
         private const uint FLASHW_ALL = 3;
         private const uint FLASHW_TIMER = 4;
         private const uint FLASHW_TIMERNOFG = 12;
+
+        /// <summary>
+        /// FlashWindowEx に渡す点滅情報
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        private struct FLASHWINFO
+        {
+            public uint cbSize;
+            public IntPtr hwnd;
+            public uint dwFlags;
+            public uint uCount;
+            public uint dwTimeout;
+        }
         #endregion
         #region 表示方法シリーズ
         /// <summary>
@@ -261,7 +274,7 @@ namespace ZenvoLin.Class.Static
         /// <remarks>
         /// 新規作成 2012/08/27
         /// </remarks>
-        public static bool IsNullValue(object paramValue)
+        public static bool IsNullValue(this object paramValue)
         {
             try
             {
@@ -581,7 +594,7 @@ namespace ZenvoLin.Class.Static
         /// <remarks>
         /// 新規作成 2012/08/27
         /// </remarks>
-        public static bool IsEmptyDate(DateTime paramDate)
+        public static bool IsEmptyDate(this DateTime paramDate)
         {
             try
             {
@@ -650,7 +663,7 @@ namespace ZenvoLin.Class.Static
         /// <remarks>
         /// 新規作成 2012/08/27
         /// </remarks>
-        public static bool IsTypeOfDate(object paramValue)
+        public static bool IsTypeOfDate(this object paramValue)
         {
             try
             {
@@ -680,7 +693,7 @@ namespace ZenvoLin.Class.Static
         /// <remarks>
         /// 新規作成 2012/08/27
         /// </remarks>
-        public static bool IsTypeOfBool(object paramValue)
+        public static bool IsTypeOfBool(this object paramValue)
         {
             try
             {
@@ -1101,6 +1114,106 @@ namespace ZenvoLin.Class.Static
                     prmretStream.Dispose();
                     GC.ReRegisterForFinalize(prmretStream);
                     prmretStream = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                var objErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + System.Environment.NewLine;
+                objErrMsg += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + System.Environment.NewLine;
+                objErrMsg += "エラー種類：" + ex.GetType().Name + System.Environment.NewLine;
+                objErrMsg += ("--------------------------------------------------" + System.Environment.NewLine);
+                objErrMsg += ex.Message;
+
+                throw new System.Exception(objErrMsg, ex);
+            }
+        }
+
+        public static void CloseStream(ref FileStream prmretStream)
+        {
+            try
+            {
+                // null は何もしない(2回目の呼出も同じ)
+                if (!(prmretStream == null))
+                {
+                    prmretStream.Close();
+                    prmretStream.Dispose();
+                    GC.ReRegisterForFinalize(prmretStream);
+                    prmretStream = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                var objErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + System.Environment.NewLine;
+                objErrMsg += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + System.Environment.NewLine;
+                objErrMsg += "エラー種類：" + ex.GetType().Name + System.Environment.NewLine;
+                objErrMsg += ("--------------------------------------------------" + System.Environment.NewLine);
+                objErrMsg += ex.Message;
+
+                throw new System.Exception(objErrMsg, ex);
+            }
+        }
+
+        public static void CloseStream(ref StreamReader prmretStream)
+        {
+            try
+            {
+                // null は何もしない(2回目の呼出も同じ)
+                if (!(prmretStream == null))
+                {
+                    prmretStream.Close();
+                    prmretStream.Dispose();
+                    GC.ReRegisterForFinalize(prmretStream);
+                    prmretStream = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                var objErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + System.Environment.NewLine;
+                objErrMsg += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + System.Environment.NewLine;
+                objErrMsg += "エラー種類：" + ex.GetType().Name + System.Environment.NewLine;
+                objErrMsg += ("--------------------------------------------------" + System.Environment.NewLine);
+                objErrMsg += ex.Message;
+
+                throw new System.Exception(objErrMsg, ex);
+            }
+        }
+
+        /// <summary>
+        /// コレクションを空にして閉じる(null は何もしない)
+        /// </summary>
+        public static void ClearCollection(ref System.Collections.Hashtable prmretCollection)
+        {
+            try
+            {
+                if (!(prmretCollection == null))
+                {
+                    prmretCollection.Clear();
+                    prmretCollection = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                var objErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + System.Environment.NewLine;
+                objErrMsg += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + System.Environment.NewLine;
+                objErrMsg += "エラー種類：" + ex.GetType().Name + System.Environment.NewLine;
+                objErrMsg += ("--------------------------------------------------" + System.Environment.NewLine);
+                objErrMsg += ex.Message;
+
+                throw new System.Exception(objErrMsg, ex);
+            }
+        }
+
+        /// <summary>
+        /// コレクションを空にして閉じる(null は何もしない)
+        /// </summary>
+        public static void ClearCollection(ref System.Collections.Stack prmretCollection)
+        {
+            try
+            {
+                if (!(prmretCollection == null))
+                {
+                    prmretCollection.Clear();
+                    prmretCollection = null;
                 }
             }
             catch (Exception ex)
