@@ -643,7 +643,7 @@ namespace ZenvoLin.Class
                 var strPathExe = _strDir + strExe;
 
                 // 暗号化方式
-                _clsZip.Encryption = EncryptionAlgorithm.WinZipAes256;
+                _clsZip.Encryption = SClsCommonUtil.IsNullValue(this.Password) ? EncryptionAlgorithm.None : EncryptionAlgorithm.WinZipAes256;
 
                 // Zip64使用有無
                 _clsZip.UseZip64WhenSaving = Zip64Option.AsNecessary;

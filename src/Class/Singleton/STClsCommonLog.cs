@@ -29,6 +29,11 @@ namespace ZenvoLin.Class.Singleton
         /// バッファ上限
         /// </summary>
         private const int PCST_BUFF_SIZE = 5;
+
+        /// <summary>
+        /// バッファ書き込み間隔(ミリ秒)
+        /// </summary>
+        private const int PCST_TIMER_INTERVAL = 1000;
         #endregion
 
         #region " メンバ "
@@ -71,6 +76,11 @@ namespace ZenvoLin.Class.Singleton
         /// ログ出力バッファ
         /// </summary>
         private List<string> _listBuff;
+
+        /// <summary>
+        /// バッファ書き込みタイマー
+        /// </summary>
+        private readonly System.Timers.Timer _timer;
         #endregion
 
         #region " 構築・消滅 "
@@ -146,6 +156,10 @@ namespace ZenvoLin.Class.Singleton
                 // becomes folder plus separator plus "20240105.log" style name.
                 SClsCommonDirectory.PathSeparator(ref _strDir, false);
                 _strPath = _strDir + _strName;
+                // バッファ書き込みタイマー開始
+                _timer = new System.Timers.Timer(PCST_TIMER_INTERVAL);
+                _timer.Elapsed += EventTimer;
+                _timer.Start();
             }
             catch (Exception ex)
             {
@@ -199,6 +213,8 @@ namespace ZenvoLin.Class.Singleton
         {
             try
             {
+                // タイマー停止
+                _timer.Stop();
                 // ログ出力
                 Output(true);
                 // ログファイル調整

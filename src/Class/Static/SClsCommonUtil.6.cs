@@ -363,6 +363,121 @@ namespace ZenvoLin.Class.Static
         }
 
         /// <summary>
+        ///  Zipで圧縮
+        /// </summary>
+        /// <param name="paramTargetPath">圧縮対象</param>
+        /// <param name="paramCompressPath">圧縮ファイル名</param>
+        /// <param name="paramPassword">圧縮ファイルのパスワード(パスワードなし圧縮にはNULLを渡す)</param>
+        /// <param name="paramSelf">自己解凍形式にする</param>
+        /// <param name="paramOverwrite">上書き(true:有 ※false:重複時はエラーにする)</param>
+        /// <returns>成功時true</returns>
+        public static bool ZipCompress(string paramTargetPath, string paramCompressPath, string paramPassword = null, bool paramSelf = false, bool paramOverwrite = true)
+        {
+            ClsCommonZipCompress lc_Zip = null;
+            try
+            {
+                lc_Zip = new ClsCommonZipCompress(paramPassword);
+                lc_Zip.Add(paramTargetPath);
+                return paramSelf ? lc_Zip.ExecuteSelf(paramCompressPath, paramOverwrite) : lc_Zip.Execute(paramCompressPath, paramOverwrite);
+            }
+            catch (Exception ex)
+            {
+                string lc_Message;
+                lc_Message = "発生場所：" + System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + System.Environment.NewLine;
+                lc_Message += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + System.Environment.NewLine;
+                lc_Message += "エラー種類：" + ex.GetType().Name + System.Environment.NewLine;
+                lc_Message += "--------------------------------------------------" + System.Environment.NewLine;
+                lc_Message += ex.Message;
+                throw new Exception(lc_Message, ex);
+            }
+            finally
+            {
+                if (lc_Zip != null)
+                {
+                    lc_Zip.Dispose();
+                    System.GC.ReRegisterForFinalize(lc_Zip);
+                    lc_Zip = null;
+                }
+            }
+        }
+
+        /// <summary>
+        ///  Zipで圧縮
+        /// </summary>
+        /// <param name="paramTargetPath">圧縮対象</param>
+        /// <param name="paramCompressPath">圧縮ファイル名</param>
+        /// <param name="paramPassword">圧縮ファイルのパスワード(パスワードなし圧縮にはNULLを渡す)</param>
+        /// <param name="paramSelf">自己解凍形式にする</param>
+        /// <param name="paramOverwrite">上書き(true:有 ※false:重複時はエラーにする)</param>
+        /// <returns>成功時true</returns>
+        public static bool ZipCompress(string[] paramTargetPath, string paramCompressPath, string paramPassword = null, bool paramSelf = false, bool paramOverwrite = true)
+        {
+            ClsCommonZipCompress lc_Zip = null;
+            try
+            {
+                lc_Zip = new ClsCommonZipCompress(paramPassword);
+                lc_Zip.Add(paramTargetPath);
+                return paramSelf ? lc_Zip.ExecuteSelf(paramCompressPath, paramOverwrite) : lc_Zip.Execute(paramCompressPath, paramOverwrite);
+            }
+            catch (Exception ex)
+            {
+                string lc_Message;
+                lc_Message = "発生場所：" + System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + System.Environment.NewLine;
+                lc_Message += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + System.Environment.NewLine;
+                lc_Message += "エラー種類：" + ex.GetType().Name + System.Environment.NewLine;
+                lc_Message += "--------------------------------------------------" + System.Environment.NewLine;
+                lc_Message += ex.Message;
+                throw new Exception(lc_Message, ex);
+            }
+            finally
+            {
+                if (lc_Zip != null)
+                {
+                    lc_Zip.Dispose();
+                    System.GC.ReRegisterForFinalize(lc_Zip);
+                    lc_Zip = null;
+                }
+            }
+        }
+
+        /// <summary>
+        ///  Zipを解凍
+        /// </summary>
+        /// <param name="paramZipPath">Zipパス</param>
+        /// <param name="paramOutputDir">出力フォルダパス</param>
+        /// <param name="paramPassword">Zipのパスワード(パスワードなしにはNULLを渡す)</param>
+        /// <param name="paramOverwrite">上書き(true:有 ※false:重複時はエラーにする)</param>
+        /// <returns>成功時、解凍したファイルのパスリストを返却する。失敗時、nullを返却する。</returns>
+        public static string[] ZipExpand(string paramZipPath, string paramOutputDir, string paramPassword = null, bool paramOverwrite = true)
+        {
+            ClsCommonZipExpand lc_Zip = null;
+            try
+            {
+                lc_Zip = new ClsCommonZipExpand(paramPassword);
+                return lc_Zip.Execute(paramZipPath, paramOutputDir, paramOverwrite);
+            }
+            catch (Exception ex)
+            {
+                string lc_Message;
+                lc_Message = "発生場所：" + System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name + "." + System.Reflection.MethodBase.GetCurrentMethod().Name + System.Environment.NewLine;
+                lc_Message += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + System.Environment.NewLine;
+                lc_Message += "エラー種類：" + ex.GetType().Name + System.Environment.NewLine;
+                lc_Message += "--------------------------------------------------" + System.Environment.NewLine;
+                lc_Message += ex.Message;
+                throw new Exception(lc_Message, ex);
+            }
+            finally
+            {
+                if (lc_Zip != null)
+                {
+                    lc_Zip.Dispose();
+                    System.GC.ReRegisterForFinalize(lc_Zip);
+                    lc_Zip = null;
+                }
+            }
+        }
+
+        /// <summary>
         ///  HTMLソースを取得
         /// </summary>
         /// <param name="paramUrl">URL</param>
