@@ -1065,7 +1065,7 @@ namespace ZenvoLin.Window {
             this.btn02.Margin = new System.Windows.Forms.Padding(0);
             this.btn02.Name = "btn02";
             this.btn02.Size = new System.Drawing.Size(60, 60);
-            this.btn02.TabIndex = 102;
+            this.btn02.TabIndex = 101;
             this.btn02.Tag = "";
             this.btn02.Text = "2月\r\nFeb";
             this.btn02.UseVisualStyleBackColor = false;

@@ -668,8 +668,8 @@ namespace ZenvoLin.Class.Static
                 //取得した基テーブルをもとに並び替えDataTableを作る
                 dtbSort = paramTable.Clone();
 
-                //dataviewにtableのDefaultViewを代入
-                dvrSort = paramTable.DefaultView;
+                //tableのdataviewを作成（呼出元のDefaultViewは破棄しない）
+                dvrSort = new DataView(paramTable);
 
                 //dataiveのSortプロパティに、ソートの文字列を代入
                 dvrSort.Sort = paramOrderBy;

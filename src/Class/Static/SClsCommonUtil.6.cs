@@ -39,10 +39,10 @@ namespace ZenvoLin.Class.Static
                 {
                     //完全ランダム
                     int lc_RndLen = Random();
-                    int lc_SumLen = Math.Abs(paramMax - paramMin) + 1;
+                    int lc_SumLen = Math.Abs(paramMax - paramMin);
                     // This scales the range width by Random() / 10, with banker's rounding.
-                    // Example: for a range of 8 to 16 (width 9) and Random() = 5, 9 * 5 / 10 = 4.5
-                    // rounds to 4, giving a length of 12.
+                    // Example: for a range of 8 to 16 (width 8) and Random() = 5, 8 * 5 / 10 = 4,
+                    // giving a length of 12.
                     int lc_SumLenFixed = System.Decimal.ToInt32(System.Decimal.Round(System.Decimal.Divide(lc_SumLen * lc_RndLen, 10), 0, MidpointRounding.ToEven));
                     lc_Len = paramMin + lc_SumLenFixed;
                 }
@@ -90,9 +90,10 @@ namespace ZenvoLin.Class.Static
                     //文字数をランダム化
                     int lc_RndLen = Random() + 1;
                     // This scales the requested length by (Random() + 1) / 10, with banker's
-                    // rounding. Example: length 20 with Random() = 5 gives 20 * 6 / 10 = 12. The
-                    // result is passed on without being clamped again.
+                    // rounding. Example: length 20 with Random() = 5 gives 20 * 6 / 10 = 12. A
+                    // result under 1 is raised to 1.
                     paramLen = System.Decimal.ToInt32(System.Decimal.Round(System.Decimal.Divide(paramLen * lc_RndLen, 10), 0, MidpointRounding.ToEven));
+                    paramLen = paramLen < 1 ? 1 : paramLen;
                 }
 
                 string lc_RegPattern = null;
@@ -423,13 +424,13 @@ namespace ZenvoLin.Class.Static
 
                 //出力ファイルチェック
                 Match lc_MC = Regex.Match(paramUrl, "/(?<NAME>[^/\\\\]{1,})$");
-                if (lc_MC == null || lc_MC.Groups == null || lc_MC.Groups.Count < 1)
+                if (lc_MC == null || lc_MC.Groups == null || !lc_MC.Success)
                 {
                 	throw new ZenvoLin.Class.Error.ExCommonSystem("ダウンロードファイル名が不明。");
                 }
                 string lc_DLFile = lc_MC.Groups["NAME"].Value;
                 lc_MC = Regex.Match(lc_DLFile, "\\.(?<EXT>[^/\\\\]{1,})$");
-                if (lc_MC == null || lc_MC.Groups == null || lc_MC.Groups.Count < 1)
+                if (lc_MC == null || lc_MC.Groups == null || !lc_MC.Success)
                 {
                 	throw new ZenvoLin.Class.Error.ExCommonSystem("ダウンロードファイル拡張子が不明。");
                 }
@@ -440,7 +441,7 @@ namespace ZenvoLin.Class.Static
                 {
                 	//ファイル指定
                 	lc_MC = Regex.Match(paramOuputPath, "\\\\[^\\\\]{1,}\\.(?<EXT>[^\\\\]{1,})$");
-                	if (lc_MC == null || lc_MC.Groups == null || lc_MC.Groups.Count < 1)
+                	if (lc_MC == null || lc_MC.Groups == null || !lc_MC.Success)
                 	{
                 		throw new ZenvoLin.Class.Error.ExCommonSystem("出力ファイル拡張子が不明。");
                 	}
@@ -477,7 +478,7 @@ namespace ZenvoLin.Class.Static
                 }
                 SClsCommonDirectory.PathSeparator(ref lc_PathWork, false);
                 lc_MC = Regex.Match(paramOuputPath, "\\\\(?<NAME>[^\\\\]{1,}\\.[^\\\\]{1,})$");
-                if (lc_MC == null || lc_MC.Groups == null || lc_MC.Groups.Count < 1)
+                if (lc_MC == null || lc_MC.Groups == null || !lc_MC.Success)
                 {
                     throw new ZenvoLin.Class.Error.ExCommonSystem("ファイル名が不明。");
                 }
@@ -558,7 +559,7 @@ namespace ZenvoLin.Class.Static
                         // In this overload a URL counts only if its last segment contains a dot.
                         // Other URLs are skipped when paramIgnore is set, and throw otherwise.
                         Match lc_MC = Regex.Match(lc_Url, "/(?<NAME>[^/]{1,}\\.[^/]{1,})$");
-                        if (lc_MC == null || lc_MC.Groups == null || lc_MC.Groups.Count < 1)
+                        if (lc_MC == null || lc_MC.Groups == null || !lc_MC.Success)
                         {
                             if (!paramIgnore)
                             {

@@ -73,8 +73,7 @@ namespace ZenvoLin.Class.Static
                     throw new Error.ExCommonSystem("分割サイズ不正。");
                 }
 
-                // The remainder is added to the piece size only while _intIndex is below 2, that
-                // is, while at most one piece has been opened.
+                // The remainder is added to the size of the first piece only.
                 var _intSurplusSize = _intLengthSrc % paramSplitPiece;
 
                 #endregion
@@ -136,7 +135,7 @@ namespace ZenvoLin.Class.Static
                     }
 
                     var _intSize = _intLengthDest
-                                 + (_intIndex < 2 ? _intSurplusSize : 0);
+                                 + (_intIndex < (_fsDest == null ? 1 : 2) ? _intSurplusSize : 0);
 
                     byte[] _bytes = null;
 
@@ -152,13 +151,13 @@ namespace ZenvoLin.Class.Static
                         var _tmpBufferSize = 9216 - (int)System.Math.Abs(_intInnerBuffer - _intSize);
 
                         // A result below 1 means the previous block already ended exactly on the
-                        // piece boundary. The current piece is closed, a full block starts the
-                        // next piece, and the count restarts at one block.
+                        // piece boundary. The current piece is closed and the next pass starts
+                        // the next piece with the count at zero.
                         if (_tmpBufferSize < 1)
                         {
                             CloseStream(ref _fsDest);
-                            _bytes = new byte[9216];
-                            _intInnerBuffer = 9216;
+                            _intInnerBuffer = 0;
+                            continue;
                         }
                         else
                         {
