@@ -166,7 +166,7 @@ namespace ZenvoLin.Class
                             string strReadLine = stmCsv.ReadLine();
                             Static.SClsCommonUtil.CloseStream(ref stmCsv);
 
-                            string[] arrItem = Static.SClsCommonUtil.SplitCsv(strReadLine);
+                            string[] arrItem = Static.SClsCommonUtil.SplitCsv(strReadLine, _booSplitIsTab);
                             if (arrItem != null && arrItem.Length >= 1)
                             {
                                 // A blank line separates sections; the first section has none
