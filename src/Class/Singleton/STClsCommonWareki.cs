@@ -123,7 +123,8 @@ namespace ZenvoLin.Class.Singleton {
                     throw new ExCommonSystem("年号情報(日・短)取得に失敗。");
                 }
                 this._listGengoJapaneseShort = new List<string>();
-                this._listGengoJapaneseShort.AddRange((string[])tmpInternalProperty.GetValue(tmpInternalInfo, null));
+                // Mono gives the long names here too; then the first character is the short name.
+                this._listGengoJapaneseShort.AddRange(((string[])tmpInternalProperty.GetValue(tmpInternalInfo, null)).Select((g, i) => g.Equals(this._listGengoJapaneseLarge[i]) ? g.Substring(0, 1) : g));
                 // The "current" values take the last entry of each list. That relies on the
                 // calendar listing eras oldest first, which the index-aligned lists and the range
                 // table below also assume.
