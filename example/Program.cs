@@ -15,9 +15,9 @@ namespace ZenvoLin.Example
         [STAThread]
         private static void Main()
         {
-            // 選択画面は10秒操作が無ければ閉じる(操作する人のいない xvfb-run でも最後まで動くように)
+            // 選択画面は10秒操作が無ければ「閉じる」を押す(操作する人のいない xvfb-run でも最後まで動くように)
             var timer = new Timer { Interval = 10000 };
-            timer.Tick += (sender, e) => { foreach (Form form in Application.OpenForms.Cast<Form>().ToArray()) { form.Close(); } };
+            timer.Tick += (sender, e) => { foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.CancelButton != null).ToArray()) { form.CancelButton.PerformClick(); } };
             timer.Start();
 
             // 日付選択画面: 日付をクリックすると true とその日付、閉じると false
