@@ -53,6 +53,34 @@ namespace ZenvoLin.Tests
             Assert.EndsWith(second, lines[lines.Length - 1]);
         }
 
+        // Job 16: on dispose the log keeps the 60 newest dated files and drops empty ones.
+        [Fact]
+        public void Log_KeepsSixtyFiles()
+        {
+            STClsCommonLog.GetInstance().Output("保存数");
+            var dir = Path.Combine(SClsCommonDirectory.GetPathRunning(), "Log");
+            var start = new DateTime(2000, 1, 1);
+            var made = Enumerable.Range(0, 62).Select(i => Path.Combine(dir, start.AddDays(i).ToString("yyyyMMdd") + ".log")).ToList();
+            made.ForEach(p => File.WriteAllText(p, "x\n"));
+            var empty = Path.Combine(dir, "19991231.log");
+            File.WriteAllText(empty, "");
+            try
+            {
+                var before = Directory.GetFiles(dir, "????????.log").Length;
+                SClsCommonUtil.DisposeSingleton();
+                Assert.Equal(60, Directory.GetFiles(dir, "????????.log").Length);
+                Assert.True(before > 61);
+                Assert.False(File.Exists(empty));
+                Assert.False(File.Exists(made[0]));
+                Assert.True(File.Exists(made[61]));
+            }
+            finally
+            {
+                made.Add(empty);
+                made.ForEach(p => p.FileDelete(true));
+            }
+        }
+
         private static void AssertSameFiles(string src, string[] written)
         {
             Assert.NotNull(written);
