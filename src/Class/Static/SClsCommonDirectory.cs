@@ -13,21 +13,6 @@ namespace ZenvoLin.Class.Static
     /// </summary>
     public static class SClsCommonDirectory
     {
-        #region 例外メッセージ
-        /// <summary>
-        /// 発生場所を付けた例外を作成
-        /// </summary>
-        internal static Exception CreateException(MethodBase paramMethod, Exception paramEx)
-        {
-            string strException = "発生場所：" + paramMethod.DeclaringType.Name + "." + paramMethod.Name + Environment.NewLine;
-            strException += Regex.Match(paramEx.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
-            strException += "エラー種類：" + paramEx.GetType().Name + Environment.NewLine;
-            strException += "--------------------------------------------------" + Environment.NewLine;
-            strException += paramEx.Message;
-            return new Exception(strException, paramEx);
-        }
-        #endregion
-
         #region 判定
         /// <summary>
         /// フォルダが存在するか
@@ -53,7 +38,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
         #endregion
@@ -94,7 +84,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -113,7 +108,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -131,7 +131,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -158,7 +163,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -183,7 +193,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
         #endregion
@@ -208,7 +223,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -239,7 +259,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -266,7 +291,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -286,7 +316,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -305,7 +340,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
         #endregion

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using IWshRuntimeLibrary;
 using ZenvoLin.Class.Error;
 
@@ -47,7 +48,12 @@ namespace ZenvoLin.Class.Static
             catch (Exception ex)
             {
                 SClsCommonUtil.CloseStream(ref objStream);
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -70,7 +76,12 @@ namespace ZenvoLin.Class.Static
             catch (Exception ex)
             {
                 SClsCommonUtil.CloseStream(ref objStream);
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
         #endregion
@@ -91,7 +102,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -112,7 +128,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -131,7 +152,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -184,7 +210,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -205,7 +236,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
             finally
             {
@@ -229,7 +265,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
         #endregion
@@ -249,7 +290,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -270,7 +316,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
@@ -304,7 +355,12 @@ namespace ZenvoLin.Class.Static
             }
             catch (Exception ex)
             {
-                throw SClsCommonDirectory.CreateException(MethodBase.GetCurrentMethod(), ex);
+                string strException = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strException += Regex.Match(ex.StackTrace.Trim(), "行 +\\d{1,}$").Value + Environment.NewLine;
+                strException += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strException += "--------------------------------------------------" + Environment.NewLine;
+                strException += ex.Message;
+                throw new Exception(strException, ex);
             }
         }
 
