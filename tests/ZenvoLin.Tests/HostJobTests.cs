@@ -7,7 +7,7 @@ using ZenvoLin.Class.Static;
 
 namespace ZenvoLin.Tests
 {
-    /// <summary>Jobs 19, 24, 26 (NetTime), 27 and 28: the Windows host parts and their stand-ins.</summary>
+    /// <summary>Jobs 14, 19, 24, 26 (NetTime), 27 and 28: the Windows host parts and their stand-ins.</summary>
     public class HostJobTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "ZenvoLinHost" + Guid.NewGuid().ToString("N"));
@@ -128,6 +128,21 @@ namespace ZenvoLin.Tests
             Assert.Contains("TargetPath=" + strFolder, File.ReadAllText(strLink));
 
             Assert.Contains("引数が不正です。", Chain(Assert.ThrowsAny<Exception>(() => SClsCommonUtil.CreateShortcut(Path.Combine(_dir, "none"), strOut))));
+        }
+
+        // Job 14: user32 is the Windows desktop's; here the calls fail and are caught as written.
+        [Fact]
+        public void WindowCalls_FailQuietlyWithoutWindowsDesktop()
+        {
+            using (var objForm = new System.Windows.Forms.Form())
+            {
+                objForm.Show();
+                SClsCommonUtil.GetActiveWindowHandle();
+                SClsCommonUtil.WindowActive(objForm.Handle);
+                SClsCommonUtil.WindowFlash(objForm);
+                SClsCommonUtil.WindowFlash(IntPtr.Zero);
+            }
+            Assert.Contains("引数が不正です。", Chain(Assert.ThrowsAny<Exception>(() => SClsCommonUtil.WindowFlash((System.Windows.Forms.Form)null))));
         }
     }
 }
