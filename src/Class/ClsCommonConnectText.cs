@@ -9,7 +9,7 @@ namespace ZenvoLin.Class
     /// <summary>
     /// テキスト接続用クラス
     /// </summary>
-    public class ClsCommonConnectText : Abstract.AClsCommonDBConnect
+    public class ClsCommonConnectText : Abstract.AClsCommonDBConnect, IDisposable
     {
         //---------------------------------------------------------------------
         //   定数(PCST)

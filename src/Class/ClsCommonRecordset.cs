@@ -849,10 +849,9 @@ namespace ZenvoLin.Class
                             objLine.Add(strWork.Trim());
                         }
 
-                        // With the comma flag off, the separator is an empty string and the fields
-                        // are run together with nothing between them. For example, "AB" and "12"
-                        // give "AB12".
-                        objWorkList.Add(string.Join(paramSeparatorIsComma ? "," : string.Empty, objLine.ToArray()));
+                        // With the comma flag off, the fields are separated by a tab, as in
+                        // OutputCsv. For example, "AB" and "12" give "AB\t12".
+                        objWorkList.Add(string.Join(paramSeparatorIsComma ? "," : "\t", objLine.ToArray()));
 
                         //--------------------------
                         // 行数が500行を超えた場合、ファイルへ書き込み

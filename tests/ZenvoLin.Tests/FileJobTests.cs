@@ -58,6 +58,8 @@ namespace ZenvoLin.Tests
             rs.Output(txt);
             Assert.Equal(new[] { "A,True", "B,False" }, File.ReadAllLines(txt, SClsCommonInfo.GCST_ENCODE_SHIFT_JIS));
             Assert.Equal("出力先にファイルが存在します。", Innermost(Assert.ThrowsAny<Exception>(() => rs.Output(txt, false))));
+            rs.Output(txt, true, false);
+            Assert.Equal(new[] { "A\tTrue", "B\tFalse" }, File.ReadAllLines(txt, SClsCommonInfo.GCST_ENCODE_SHIFT_JIS));
 
             SClsCommonUtil.CloseRecordset(ref rs);
             Assert.Null(rs);
@@ -83,14 +85,25 @@ namespace ZenvoLin.Tests
             public string FilePath { get { return Path; } }
         }
 
+        private sealed class DbSettings : AClsCommonConfig
+        {
+            public string Port { get { return GetValue(); } set { SetValue(null, value); } }
+            public string FilePath { get { return Path; } }
+        }
+
         [Fact]
         public void PerProgramSettings()
         {
             using (var config = new TestConfig())
+            using (var db = new DbSettings())
             {
                 config.Port = "8080";
+                db.Port = "5432";
                 Assert.EndsWith("ZenvoLinTest.config.xml", config.FilePath);
                 Assert.StartsWith(SClsCommonDirectory.GetPathRunning(), config.FilePath);
+                Assert.EndsWith(System.IO.Path.DirectorySeparatorChar + "DbSettings.config.xml", db.FilePath);
+                Assert.Equal("8080", config.Port);
+                SClsCommonFile.FileDelete(db.FilePath, true);
             }
             using (var config = new TestConfig())
             {

@@ -78,9 +78,10 @@ namespace ZenvoLin.Tests
                 clsRs.MoveNext();
                 Assert.Equal("バナナ,\"黄\"", clsRs.Value("name"));
 
-                // Inside the caller's transaction the change is seen, and Rollback undoes it.
+                // Inside the caller's transaction the change is seen, and the caller's Rollback undoes it.
                 clsConn.StartTransaction();
-                clsConn.SQLExecute("DELETE FROM items.csv", null, false);
+                clsConn.SQLExecute("DELETE FROM items.csv");
+                Assert.True(clsConn.IsTransaction);
                 Assert.Equal(0, clsConn.SQLSelect("SELECT * FROM items.csv").RecordCount);
                 clsConn.Rollback();
                 Assert.Equal(3, clsConn.SQLSelect("SELECT * FROM items.csv").RecordCount);
@@ -96,10 +97,13 @@ namespace ZenvoLin.Tests
                 Assert.Equal("\"code\",\"name\",\"qty\"\n\"1\",\"りんご\",\"9\"\n\"2\",\"バナナ,\"\"黄\"\"\",\"\"\n\"3\",\"Cherry\",\"7\"\n", File.ReadAllText(strCsv, Sjis).Replace("\r", ""));
                 clsConn.Dispose();
 
-                // A tab-separated folder.
-                clsConn = new ClsCommonConnectText(strDir, true, true);
-                clsRs = clsConn.SQLSelect("SELECT note FROM notes.txt WHERE id = '1'");
-                Assert.Equal("メモ,一", clsRs.Value(0));
+                // A tab-separated folder; using removes the generated Schema.ini.
+                using (clsConn = new ClsCommonConnectText(strDir, true, true))
+                {
+                    clsRs = clsConn.SQLSelect("SELECT note FROM notes.txt WHERE id = '1'");
+                    Assert.Equal("メモ,一", clsRs.Value(0));
+                }
+                Assert.False(File.Exists(Path.Combine(strDir, "Schema.ini")));
             }
             finally
             {

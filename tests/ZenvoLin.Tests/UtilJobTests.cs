@@ -148,8 +148,8 @@ namespace ZenvoLin.Tests
         public void EnvironmentAndTiming()
         {
             Assert.Contains(Environment.UserName, SClsCommonUtil.GetFullUserName());
-            Assert.False(string.IsNullOrEmpty(SClsCommonUtil.GetBuildVersion()));
-            Assert.False(string.IsNullOrEmpty(SClsCommonUtil.GetSystemVersion()));
+            Assert.Equal(Environment.Version.ToString(), SClsCommonUtil.GetBuildVersion());
+            Assert.Equal(typeof(SClsCommonUtil).Assembly.GetName().Version.ToString(), SClsCommonUtil.GetSystemVersion());
             int boot = SClsCommonUtil.GetBootMilliSecond();
             var start = DateTime.Now;
             SClsCommonUtil.Wait(200);

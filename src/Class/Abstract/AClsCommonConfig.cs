@@ -33,9 +33,8 @@ namespace ZenvoLin.Class.Abstract
 				// The folder path is passed by ref so it can be normalised before ".config.xml" is
 				// appended to it.
 				SClsCommonDirectory.PathSeparator(ref pathRunning, false);
-				// DeclaringType here is this base class, not the subclass, so every subclass
-				// shares the same default file unless it passes a name.
-				paramName = (SClsCommonUtil.IsNullValue(paramName) ? MethodBase.GetCurrentMethod().DeclaringType.Name : paramName);
+				// The default name is the subclass's own, so each settings class has its own file.
+				paramName = (SClsCommonUtil.IsNullValue(paramName) ? this.GetType().Name : paramName);
 				// The match is case-insensitive and anchored to the end, so ".CONFIG.XML" is also
 				// removed and inner dots are kept.
 				paramName = Regex.Replace(paramName, "\\.[cC][oO][nN][fF][iI][gG]\\.[xX][mM][lL]$", string.Empty);

@@ -665,6 +665,9 @@ namespace ZenvoLin.Class.Abstract
         {
             OleDbCommand objCommand = null;
             var blnSuccess = false;
+            // When the caller's transaction is already open, its Commit or Rollback is left to
+            // the caller, and the finally block does neither.
+            paramInsideTransaction = paramInsideTransaction && !this.IsTransaction;
             try
             {
                 try
@@ -681,9 +684,6 @@ namespace ZenvoLin.Class.Abstract
                     {
                         _objConnection.Open();
                     }
-                    // This call does nothing when a transaction is already open. In that case the
-                    // Commit or Rollback in the finally block acts on the caller's outer
-                    // transaction.
                     if (paramInsideTransaction)
                     {
                         this.StartTransaction();

@@ -81,6 +81,11 @@ namespace ZenvoLin.Class.Singleton
         /// バッファ書き込みタイマー
         /// </summary>
         private readonly System.Timers.Timer _timer;
+
+        /// <summary>
+        /// バッファ排他(タイマーの書き込みと呼び出し元の Output が交互に使う)
+        /// </summary>
+        private readonly object _objLock = new object();
         #endregion
 
         #region " 構築・消滅 "
@@ -216,7 +221,10 @@ namespace ZenvoLin.Class.Singleton
                 // タイマー停止
                 _timer.Stop();
                 // ログ出力
-                Output(true);
+                lock (_objLock)
+                {
+                    Output(true);
+                }
                 // ログファイル調整
                 Adjust();
             }
@@ -244,8 +252,11 @@ namespace ZenvoLin.Class.Singleton
             try
             {
                 // Timer ticks force a write of whatever is buffered, even below the batch size of
-                // five.
-                Output(true);
+                // five. The timer runs on a pool thread, so it takes turns with Output on the buffer.
+                lock (_objLock)
+                {
+                    Output(true);
+                }
             }
             catch (Exception ex)
             {
@@ -453,17 +464,23 @@ namespace ZenvoLin.Class.Singleton
                         Console.WriteLine(strText);
                         if (!paramDispOnly)
                         {
-                            // バッファに追加
-                            if (_listBuff == null)
+                            // バッファに追加(タイマーの書き込みと交互に使う)
+                            lock (_objLock)
                             {
-                                _listBuff = new List<string>();
+                                if (_listBuff == null)
+                                {
+                                    _listBuff = new List<string>();
+                                }
+                                _listBuff.Add(strText);
                             }
-                            _listBuff.Add(strText);
                         }
                     }
                 }
                 // バッファ書き込み処理実行
-                Output(false);
+                lock (_objLock)
+                {
+                    Output(false);
+                }
             }
             catch (Exception ex)
             {

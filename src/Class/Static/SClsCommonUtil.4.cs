@@ -458,9 +458,9 @@ namespace ZenvoLin.Class.Static
 
                 foreach (string strDrive in astrDrives)
                 {
-                    // The root and the drive names are compared with an ordinal, case-sensitive
-                    // Equals, so "e:\" does not match "E:\".
-                    if (strPathRoot.Equals(strDrive))
+                    // The root and the drive names are compared without case, as Windows paths
+                    // are, so "e:\" matches "E:\".
+                    if (strPathRoot.Equals(strDrive, StringComparison.OrdinalIgnoreCase))
                     {
                         return true;
                     }
@@ -536,7 +536,7 @@ namespace ZenvoLin.Class.Static
                     // Command 9 is SW_RESTORE, so a minimised window is restored before it is
                     // brought to the front.
                     ShowWindowAsync(paramHandle, 9);
-                    long lngActiveStart = GetMilliSecond();
+                    long lngActiveStart = GetBootMilliSecond();
                     do
                     {
                         SetForegroundWindow(paramHandle);
@@ -550,12 +550,9 @@ namespace ZenvoLin.Class.Static
                                 return;
                             }
                         }
-                        long lngActiveEnd = GetMilliSecond();
+                        long lngActiveEnd = GetBootMilliSecond();
                         // Tries activation again and again until the window is foreground or about
-                        // 5 seconds pass. The times are yyyyMMddHHmmssfff numbers, not
-                        // milliseconds, so the difference only counts milliseconds within the same
-                        // second; across a second boundary it jumps by 1000 or more and can end
-                        // the wait early.
+                        // 5 seconds pass, counted in milliseconds since boot.
                         if (Math.Abs(lngActiveStart - lngActiveEnd) > 5000L)
                         {
                             return;

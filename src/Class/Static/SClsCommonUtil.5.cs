@@ -496,7 +496,7 @@ namespace ZenvoLin.Class.Static
                 //ユーザのみ抜き取る
                 Match strUser = Regex.Match(
                                             strResult,
-                                            @" console {1,}(?<USER>[^ ]{1,}) \d{1,} {1,}Active {1,}");
+                                            @" console {1,}(?<USER>[^ ]{1,}) \d{1,} {1,}Active\b");
 
                 if(SClsCommonUtil.IsNullValue(paramUser)){
                     return strUser == null || ! strUser.Success ? false : true;

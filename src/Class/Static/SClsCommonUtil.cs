@@ -526,12 +526,12 @@ namespace ZenvoLin.Class.Static
             try
             {
                 // This reports the common language runtime version, not this program's version.
-                // The fields are written in the order Major, Minor, Revision, Build.
+                // The fields are written in the order Major, Minor, Build, Revision.
                 return string.Format("{0}.{1}.{2}.{3}",
                                                    Environment.Version.Major.ToString(),
                                                    Environment.Version.Minor.ToString(),
-                                                   Environment.Version.Revision.ToString(),
-                                                   Environment.Version.Build.ToString());
+                                                   Environment.Version.Build.ToString(),
+                                                   Environment.Version.Revision.ToString());
             }
             catch (Exception ex)
             {
@@ -556,7 +556,7 @@ namespace ZenvoLin.Class.Static
             try
             {
                 // This is the version of the assembly containing this class, the library itself,
-                // not the calling executable. The same field order Major, Minor, Revision, Build
+                // not the calling executable. The same field order Major, Minor, Build, Revision
                 // is used.
                 var objAsmName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
                 System.Version vClientVer = objAsmName.Version;
@@ -564,8 +564,8 @@ namespace ZenvoLin.Class.Static
                 return string.Format("{0}.{1}.{2}.{3}",
                                                     vClientVer.Major.ToString(),
                                                     vClientVer.Minor.ToString(),
-                                                    vClientVer.Revision.ToString(),
-                                                    vClientVer.Build.ToString()
+                                                    vClientVer.Build.ToString(),
+                                                    vClientVer.Revision.ToString()
                                                    );
             }
             catch (Exception ex)
