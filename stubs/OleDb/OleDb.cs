@@ -6,7 +6,8 @@
 // unchanged to SQLite (Mono.Data.Sqlite, an in-memory database): Open reads Schema.ini in the
 // Data Source folder (ColNameHeader, Format CSVDelimited/TabDelimited, ColN lines) and loads each
 // listed Shift-JIS file into table <ext> of a schema attached as <base name>, so "FROM Ini.csv"
-// names Ini.csv. Empty fields are NULL and text columns compare without case. Outside a
+// names Ini.csv; Jet's other forms, [Ini.csv] and Ini#csv, are read as that name, outside quoted
+// text. Empty fields are NULL and text columns compare without case. Outside a
 // transaction every command first reads the files again, as the driver reads them on each
 // query; tables changed by a committed command are written back to their files. STRCONV
 // converts as VBA's StrConv on Japanese Windows (case, width, katakana/hiragana; 128,
@@ -163,7 +164,7 @@ namespace System.Data.OleDb
             if (blnAuto) { Reload(); }
             using (SqliteCommand objCommand = _sqlite.CreateCommand())
             {
-                objCommand.CommandText = paramCommand.CommandText;
+                objCommand.CommandText = TableNames(paramCommand.CommandText);
                 objCommand.Transaction = Transaction == null ? null : Transaction.Sqlite;
                 foreach (OleDbParameter objParameter in paramCommand.Parameters)
                 {
@@ -173,6 +174,17 @@ namespace System.Data.OleDb
                 if (blnAuto) { WriteBack(); }
                 return objResult;
             }
+        }
+
+        /// <summary>Writes each file named as [name.ext] or name#ext as its table; quoted text is left as it is.</summary>
+        private string TableNames(string paramSql)
+        {
+            foreach (TextTable objTable in _tables)
+            {
+                string strPattern = string.Format(@"('(?:[^']|'')*')|\[{0}\.{1}\]|(?<!\w){0}#{1}(?!\w)", Regex.Escape(objTable.Schema), Regex.Escape(objTable.Table));
+                paramSql = Regex.Replace(paramSql, strPattern, m => m.Groups[1].Success ? m.Value : objTable.Name, RegexOptions.IgnoreCase);
+            }
+            return paramSql;
         }
 
         /// <summary>Reads every file into its table again.</summary>

@@ -1,13 +1,14 @@
+extern alias ZenvoLinDll;
 using System;
 using System.IO;
 using System.Text;
 using Xunit;
 using ZenvoLin.Class;
-using ZenvoLin.Class.Abstract;
 using ZenvoLin.Class.Error;
 using ZenvoLin.Class.Singleton;
 using ZenvoLin.Class.Static;
 using ZenvoLin.StructCommon;
+using OleDbParameter = ZenvoLinDll::System.Data.OleDb.OleDbParameter;
 
 namespace ZenvoLin.Tests
 {
@@ -84,16 +85,11 @@ namespace ZenvoLin.Tests
                 Assert.True(clsConn.IsTransaction);
                 Assert.Equal(0, clsConn.SQLSelect("SELECT * FROM items.csv").RecordCount);
                 clsConn.Rollback();
-                Assert.Equal(3, clsConn.SQLSelect("SELECT * FROM items.csv").RecordCount);
+                Assert.Equal(3, clsConn.SQLSelect("SELECT * FROM [items.csv]").RecordCount);
 
                 // SQLExecute commits on its own; "?" binds by position and the file is rewritten.
-                // OleDbParameter is named by System.Data and (here) by the library, so it is taken from the signature.
-                var mi = typeof(AClsCommonDBConnect).GetMethod("SQLExecute");
-                Type tp = mi.GetParameters()[1].ParameterType.GetElementType();
-                Array arrPrm = Array.CreateInstance(tp, 2);
-                arrPrm.SetValue(Activator.CreateInstance(tp, "qty", "9"), 0);
-                arrPrm.SetValue(Activator.CreateInstance(tp, "code", "1"), 1);
-                mi.Invoke(clsConn, new object[] { "UPDATE items.csv SET qty = ? WHERE code = ?", arrPrm, true, false });
+                // OleDbParameter is named by System.Data and (here) by the library, so it is taken through the alias.
+                clsConn.SQLExecute("UPDATE items#csv SET qty = ? WHERE code = ?", new[] { new OleDbParameter("qty", "9"), new OleDbParameter("code", "1") });
                 Assert.Equal("\"code\",\"name\",\"qty\"\n\"1\",\"りんご\",\"9\"\n\"2\",\"バナナ,\"\"黄\"\"\",\"\"\n\"3\",\"Cherry\",\"7\"\n", File.ReadAllText(strCsv, Sjis).Replace("\r", ""));
                 clsConn.Dispose();
 
