@@ -3,12 +3,12 @@
 // lacks: Mono's OleDbConnection throws NotImplementedException. Compiled into the library on
 // non-Windows builds, these types take the place of Mono's (CS0436). Only the members
 // AClsCommonDBConnect uses are here, and OleDbParameter as a caller makes one. The SQL is handed
-// unchanged to SQLite (Mono.Data.Sqlite, an in-memory database): Open reads Schema.ini in the
-// Data Source folder (ColNameHeader, Format CSVDelimited/TabDelimited, ColN lines) and loads each
-// listed Shift-JIS file into table <ext> of a schema attached as <base name>, so "FROM Ini.csv"
-// names Ini.csv; Jet's other forms, [Ini.csv] and Ini#csv, are read as that name, outside quoted
-// text. Empty fields are NULL and text columns compare without case. Outside a
-// transaction every command first reads the files again, as the driver reads them on each
+// to SQLite (Mono.Data.Sqlite, an in-memory database) as it is but for the table names below:
+// Open reads Schema.ini in the Data Source folder (ColNameHeader, Format CSVDelimited/
+// TabDelimited, ColN lines) and loads each listed Shift-JIS file into table <ext> of a schema
+// attached as <base name>, so "FROM Ini.csv" names Ini.csv; Jet's other forms, [Ini.csv] and
+// Ini#csv, are read as that name, outside quoted text. Empty fields are NULL and text columns
+// compare without case. Outside a transaction every command first reads the files again, as the driver reads them on each
 // query; tables changed by a committed command are written back to their files. STRCONV
 // converts as VBA's StrConv on Japanese Windows (case, width, katakana/hiragana; 128,
 // vbFromUnicode, gives the Shift-JIS bytes); SQLite has IIF. Parameters bind by position to "?".

@@ -252,7 +252,8 @@ namespace ZenvoLin.Class.Singleton
             try
             {
                 // Timer ticks force a write of whatever is buffered, even below the batch size of
-                // five. The timer runs on a pool thread, so it takes turns with Output on the buffer.
+                // five. The timer runs on a pool thread, so it takes turns with Output on the
+                // buffer.
                 lock (_objLock)
                 {
                     Output(true);
