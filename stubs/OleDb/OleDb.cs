@@ -11,7 +11,8 @@
 // compare without case. Outside a transaction every command first reads the files again, as
 // the driver reads them on each query; tables changed by a committed command are written back
 // to their files. STRCONV converts as VBA's StrConv on Japanese Windows (case, width, katakana/
-// hiragana; 128, vbFromUnicode, gives the Shift-JIS bytes); SQLite has IIF. Parameters bind by position to "?".
+// hiragana; 128, vbFromUnicode, gives the Shift-JIS bytes); SQLite has IIF. Parameters bind
+// by position to "?".
 // SQLite attaches at most 10 schemas, so a folder may hold files of up to 10 base names.
 using System.Collections.Generic;
 using System.Data.Common;
