@@ -323,7 +323,7 @@ namespace ZenvoLin.Class
 
                     match = Regex.Match(paramCompressPath, @"\\(?<FILENAME>[^\\]{1,})\.[^\\]{3}$");
 
-                    if (match == null)
+                    if (!match.Success)
                     {
                         throw new ExCommonSystem("圧縮ファイル名が不明。");
                     }
@@ -376,10 +376,13 @@ namespace ZenvoLin.Class
                     // バッチ作成
                     //------------------------------
 
+                    // The name and the password are written inside double quotes, where only "%" is
+                    // read by cmd, so "%" is doubled and a '"' is written as '""', which keeps the
+                    // rest of the text inside the quotes.
                     strBatch = string.Format(Resources.Bat7zipCompress,
                         strDirWork,
-                        strFileNameCompress,
-                        SClsCommonUtil.IsNullValue(paramPassword) ? string.Empty : "-p" +  paramPassword,
+                        strFileNameCompress.Replace("%", "%%"),
+                        SClsCommonUtil.IsNullValue(paramPassword) ? string.Empty : "\"-p" + paramPassword.Replace("%", "%%").Replace("\"", "\"\"") + "\"",
                         paramSelf ? bool.TrueString : string.Empty);
 
                     sw.WriteLine(strBatch);

@@ -270,6 +270,9 @@ namespace ZenvoLin.Class
 
 						// 一致していれば値を抽出
 						strWk_ListControl.SelectedValue = objWk_DataSource;
+						// The key is used up here, so the control's own first-letter search does not
+						// run afterwards and move the selection.
+						e.Handled = true;
 						return;
 					}
 				}

@@ -642,6 +642,11 @@ namespace ZenvoLin.Class
                 // 実行ファイルパス
                 var strPathExe = _strDir + strExe;
 
+                // A fresh archive for each run, so targets added by an earlier run on this
+                // instance are not added twice.
+                _clsZip.Dispose();
+                _clsZip = new ZipFile(SClsCommonInfo.GCST_ENCODE_SHIFT_JIS);
+
                 // 暗号化方式
                 _clsZip.Encryption = SClsCommonUtil.IsNullValue(this.Password) ? EncryptionAlgorithm.None : EncryptionAlgorithm.WinZipAes256;
 
@@ -823,6 +828,11 @@ namespace ZenvoLin.Class
 
                 // 実行ファイルパス
                 var strPathZip = _strDir + strZip;
+
+                // A fresh archive for each run, so targets added by an earlier run on this
+                // instance are not added twice.
+                _clsZip.Dispose();
+                _clsZip = new ZipFile(SClsCommonInfo.GCST_ENCODE_SHIFT_JIS);
 
                 // 圧縮率
                 _clsZip.CompressionLevel = CompressionLevel.Level9;

@@ -49,6 +49,9 @@ namespace ZenvoLin.Tests
         {
             var wareki = STClsCommonWareki.GetInstance();
             Assert.Equal("昭和64年01月07日", wareki.ConvWarekiJapanese(new DateTime(1989, 1, 7)));
+            // An era's first month begins after the 1st, and its last month ends before the 8th.
+            Assert.Equal("昭和元年12月", wareki.ConvWarekiJapaneseMonth("昭和元年12月"));
+            Assert.Equal("昭和64年01月", wareki.ConvWarekiJapaneseMonth("36401"));
             Assert.False(wareki.TryConvDate("X01.05.01", out DateTime result));
             var ex = Assert.Throws<Exception>(() => wareki.ConvDate("X01.05.01"));
             Assert.StartsWith("発生場所：", ex.Message);

@@ -260,9 +260,9 @@ namespace ZenvoLin.Class.Abstract
 					for (int i = 0; i < dataTable.Rows.Count; i++)
 					{
 						DataRow dataRow = dataTable.Rows[i];
-						// This is an ordinal, case-sensitive match, and only the first matching
-						// row is removed.
-						if (dataRow["ID"].ToString().Equals(paramId))
+						// Letter case is ignored, as the table's primary key does, and only the
+						// first matching row is removed.
+						if (dataRow["ID"].ToString().Equals(paramId, StringComparison.OrdinalIgnoreCase))
 						{
 							dataTable.Rows.Remove(dataRow);
 							break;

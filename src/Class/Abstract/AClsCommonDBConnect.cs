@@ -721,6 +721,13 @@ namespace ZenvoLin.Class.Abstract
             }
             finally
             {
+                if (objCommand != null)
+                {
+                    objCommand.Dispose();
+                    GC.ReRegisterForFinalize(objCommand);
+                    objCommand = null;
+                }
+
                 // Commit on success and Rollback on failure both run before the wrapped exception
                 // propagates. With paramInsideTransaction false, the caller keeps control of the
                 // transaction.

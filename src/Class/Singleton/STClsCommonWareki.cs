@@ -154,6 +154,8 @@ namespace ZenvoLin.Class.Singleton {
                 // scan stops on the first day of the next era, keeping the day before as the end.
                 for (int i = 0; i < this._listGengoJapaneseLarge.Count - 1; i++) {
                     string tmpGengoPrevious = this._listGengoJapaneseLarge[i];
+                    // The era's first day, kept before the scans move tmpDateRangeBegin on.
+                    DateTime tmpDateGengoBegin = tmpDateRangeBegin;
                     tmpDateRangeBegin = tmpDateRangeEnd;
                     while (true) {
                         string tmpGengoBegin = tmpDateRangeBegin.ToString("gg", this._objCulture);
@@ -184,7 +186,7 @@ namespace ZenvoLin.Class.Singleton {
                     if (_dicDate == null || _dicDate.Count < 1) {
                         this._dicDate = new Dictionary<string, DateTime[]>();
                     }
-                    this._dicDate.Add(tmpGengoPrevious, new DateTime[] { tmpDateRangeBegin, tmpDateRangeEnd });
+                    this._dicDate.Add(tmpGengoPrevious, new DateTime[] { tmpDateGengoBegin, tmpDateRangeEnd });
                     // The next era starts the day after this one's end. tmpDateRangeEnd is moved
                     // one day ahead so the yearly scan in the next pass starts past the start
                     // date.
@@ -595,10 +597,12 @@ namespace ZenvoLin.Class.Singleton {
         }
         
         /// <summary>
-        /// Accepts free-form input and returns the era year and month. The day is set to DateMin's
-        /// day only as a placeholder for parsing and is never shown. Patterns tried in order: plain
-        /// parse or full era form; six leading digits as yyyyMM; yyyy with a separator and month;
-        /// five leading digits as era code, yy and MM; then era text split by SplitWareki.
+        /// Accepts free-form input and returns the era year and month. The day is set only as a
+        /// placeholder for parsing and is never shown: DateMin's day for a Western year, and for
+        /// an era year the 1st, or the era's first day in the month the era begins. Patterns
+        /// tried in order: plain parse or full era form; six leading digits as yyyyMM; yyyy with a
+        /// separator and month; five leading digits as era code, yy and MM; then era text split
+        /// by SplitWareki.
         /// </summary>
         public string ConvWarekiJapaneseMonth(string paramDate, bool paramShort = false) {
             try {
@@ -636,12 +640,12 @@ namespace ZenvoLin.Class.Singleton {
                         string tmpStrGengo = this.ConvGengoJapanese(paramDate.Substring(0, 1));
                         string tmpStrYear = paramDate.Substring(1, 2);
                         string tmpStrMonth = paramDate.Substring(3, 2);
-                        string tmpStrDay = this.DateMin.ToString("dd");
+                        string tmpStrDay = (tmpStrYear.Equals("01") && tmpStrMonth.Equals(this._dicDate[tmpStrGengo][0].ToString("MM"))) ? this._dicDate[tmpStrGengo][0].ToString("dd") : "01";
                         if (!this.TryConvDate(string.Format("{0}{1}年{2}月{3}日", tmpStrGengo, tmpStrYear, tmpStrMonth, tmpStrDay), out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
                             throw new ExCommonSystem("仮日付変換に失敗。", paramDate);                        }
                     } else if (SClsCommonUtil.SplitWareki(paramDate, out tmpMatch, out tmpYear, out tmpMonth)) {
                         tmpMatch = this.ConvGengoJapanese(tmpMatch);
-                        string tmpStrDay = this.DateMin.ToString("dd");
+                        string tmpStrDay = (tmpYear == 1 && tmpMonth == this._dicDate[tmpMatch][0].Month) ? this._dicDate[tmpMatch][0].ToString("dd") : "01";
                         if (!this.TryConvDate(string.Format("{0}{1}年{2}月{3}日", tmpMatch, tmpYear.ToString("00"), tmpMonth.ToString("00"), tmpStrDay), out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
                             throw new ExCommonSystem("仮日付変換に失敗。", paramDate);                        }
                     } else {
