@@ -1,6 +1,7 @@
 using System;
 using Xunit;
 using ZenvoLin.Class.Singleton;
+using ZenvoLin.Class.Static;
 using ZenvoLin.EnumCommon;
 
 namespace ZenvoLin.Tests
@@ -42,6 +43,10 @@ namespace ZenvoLin.Tests
             Assert.Equal(date, wareki.ConvDate("令元年5月1日"));
             Assert.Equal(date, wareki.ConvDate("R01.05.01"));
             Assert.Equal(date, wareki.ConvDate("5010501"));
+            // Full-width digits are read as half width.
+            Assert.True(SClsCommonUtil.SplitWareki("令和２年１２月", out string gengo, out int year, out int month));
+            Assert.Equal("令和 2 12", gengo + " " + year + " " + month);
+            Assert.Equal(new DateTime(2020, 12, 3), wareki.ConvDate("令和２年１２月３日"));
         }
 
         [Fact]

@@ -208,6 +208,9 @@ namespace ZenvoLin.Tests
                 // The output name keeps its folder and name; the extension becomes the download's.
                 SClsCommonUtil.GetHTMLDownload(strUrl + "page.txt", strDir + "\\saved.dat");
                 Assert.Equal("<p>page.txt：日本語</p>", File.ReadAllText(Path.Combine(strDir, "saved.txt")));
+                // The download's extension is what follows its last dot.
+                SClsCommonUtil.GetHTMLDownload(strUrl + "pkg-1.2.zip", strDir + "\\pkg.zip");
+                Assert.True(File.Exists(Path.Combine(strDir, "pkg.zip")));
                 var ex = Assert.Throws<Exception>(() => SClsCommonUtil.GetHTMLDownload(strUrl + "noext", strDir + "\\x.dat"));
                 Assert.Equal("ダウンロードファイル拡張子が不明。", ex.InnerException.Message);
 

@@ -507,7 +507,9 @@ namespace ZenvoLin.Class.Static {
                 }
 
                 // 全角と半角の調整
-                paramWareki = Regex.Replace(paramWareki.Trim(), " +", string.Empty).Trim();
+                // "\d" also matches full-width digits, so each digit is written back in half
+                // width for int.Parse: "令和２年３月" is read as "令和2年3月".
+                paramWareki = Regex.Replace(Regex.Replace(paramWareki.Trim(), " +", string.Empty).Trim(), @"\d", m => char.GetNumericValue(m.Value, 0).ToString());
 
                 // パターンの調査
                 Match objMat1 = Regex.Match(paramWareki, @"^(?<G>[^\d]{1,})(?<Y>(元|\d{1,2}))年(?<M>\d{1,2})月");
@@ -573,7 +575,9 @@ namespace ZenvoLin.Class.Static {
                 }
 
                 // 全角と半角の調整
-                paramWareki = Regex.Replace(paramWareki.Trim(), " +", string.Empty).Trim();
+                // "\d" also matches full-width digits, so each digit is written back in half
+                // width for int.Parse: "令和２年３月" is read as "令和2年3月".
+                paramWareki = Regex.Replace(Regex.Replace(paramWareki.Trim(), " +", string.Empty).Trim(), @"\d", m => char.GetNumericValue(m.Value, 0).ToString());
 
                 // パターンの調査
                 Match objMat1 = Regex.Match(paramWareki, @"^(?<G>[^\d]{1,})(?<Y>(元|\d{1,2}))年(?<M>\d{1,2})月(?<D>\d{1,2})日$");

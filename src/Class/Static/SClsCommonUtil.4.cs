@@ -25,10 +25,10 @@ namespace ZenvoLin.Class.Static
             {
                 if (prmretNumericUpDown == null) { throw new ExCommonParameter(); }
                 // Clearing the Text as well as setting Value to 0 keeps the displayed text from
-                // lagging behind the value. Setting Value throws if 0 lies outside
-                // Minimum..Maximum.
+                // lagging behind the value. When 0 lies outside Minimum..Maximum, the nearest
+                // bound is set instead.
                 prmretNumericUpDown.Text = String.Empty;
-                prmretNumericUpDown.Value = 0;
+                prmretNumericUpDown.Value = Math.Min(Math.Max(0, prmretNumericUpDown.Minimum), prmretNumericUpDown.Maximum);
             }
             catch (Exception ex)
             {

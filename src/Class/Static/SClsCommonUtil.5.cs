@@ -869,7 +869,9 @@ namespace ZenvoLin.Class.Static
                 Image imgBuff = (Image)icCoveter.ConvertFrom(paramBinary);
 
                 //クローンを返す
-                return new Bitmap(imgBuff);
+                Bitmap bmpClone = new Bitmap(imgBuff);
+                imgBuff.Dispose();
+                return bmpClone;
             }
             catch (Exception ex)
             {

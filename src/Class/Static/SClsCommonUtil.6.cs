@@ -544,7 +544,7 @@ namespace ZenvoLin.Class.Static
                 	throw new ZenvoLin.Class.Error.ExCommonSystem("ダウンロードファイル名が不明。");
                 }
                 string lc_DLFile = lc_MC.Groups["NAME"].Value;
-                lc_MC = Regex.Match(lc_DLFile, "\\.(?<EXT>[^/\\\\]{1,})$");
+                lc_MC = Regex.Match(lc_DLFile, "\\.(?<EXT>[^./\\\\]{1,})$");
                 if (lc_MC == null || lc_MC.Groups == null || !lc_MC.Success)
                 {
                 	throw new ZenvoLin.Class.Error.ExCommonSystem("ダウンロードファイル拡張子が不明。");
@@ -908,8 +908,8 @@ namespace ZenvoLin.Class.Static
                 //結合バッチ作
                 string lc_BatFileBaseName = string.Format("ファイル結合({0}){1}", SClsCommonFile.GetName(lc_SourcePath, false), DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                 string lc_BatFileBat = lc_BatFileBaseName + ".bat";
-                // The & is escaped only for the log name, because that name is expanded inside a
-                // SET command. The .bat name is only ever used inside quotes.
+                // The & is escaped only for the log name in the SET command. The .bat name, and the
+                // log name in the closing DEL, are only used inside quotes.
                 string lc_BatFileLog = lc_BatFileBaseName.Replace("&", "^&") + ".log";
 
                 List<string> oLinue = new List<string>();
@@ -926,7 +926,7 @@ namespace ZenvoLin.Class.Static
                 // The first part is copied into the hidden work folder. Each later step appends
                 // the next part to the running file there with COPY /B a+b c. Each source part is
                 // deleted once it has been consumed.
-                oLinue.Add(string.Format("COPY /B /V /Y #DC#.\\{0}#DC# #DC#%WORK_DIR%\\{0}#DC#>#DC#%LOG_FILE%#DC#", lc_FileList[0]));         //ファイル複製
+                oLinue.Add(string.Format("COPY /B /V /Y #DC#.\\{0}#DC# #DC#%WORK_DIR%\\{0}#DC#>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", lc_FileList[0]));         //ファイル複製
                 oLinue.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[0]));                                        //複製元削除
 
 
@@ -936,18 +936,18 @@ namespace ZenvoLin.Class.Static
                     oLinue.Add(string.Format("ECHO [{0}%%]", (intProgIndex * intFileLoop).ToString("##0")));                                    //進捗
                     // The joined output takes the name of the part just appended. After the loop,
                     // the file named after the last part holds the whole joined data.
-                    oLinue.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC#+#DC#.\\{1}#DC# #DC#%WORK_DIR%\\{1}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[intFileLoop - 1], lc_FileList[intFileLoop]));  //ファイル結合
+                    oLinue.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC#+#DC#.\\{1}#DC# #DC#%WORK_DIR%\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", lc_FileList[intFileLoop - 1], lc_FileList[intFileLoop]));  //ファイル結合
                     oLinue.Add(string.Format("DEL /F #DC#%WORK_DIR%\\{0}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[intFileLoop - 1]));                //結合元ワーク削除
                     oLinue.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[intFileLoop]));                                //結合元カレント削除
                 }
 
                 // The joined file is copied back to the current folder under the original source
                 // file name.
-                oLinue.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC# #DC#.\\{1}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[lc_FileList.Count - 1], SClsCommonFile.GetName(lc_SourcePath, true)));
+                oLinue.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC# #DC#.\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", lc_FileList[lc_FileList.Count - 1], SClsCommonFile.GetName(lc_SourcePath, true)));
                 oLinue.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");                                                //ワークフォルダを削除
-                // ERRORLEVEL here reflects the commands just before it, starting with the RMDIR,
-                // not every COPY/DEL before it. Individual copy results are only written to the
-                // log.
+                // A failed COPY jumps here past every later DEL and the RMDIR, so the parts and
+                // the work folder are kept, and its ERRORLEVEL becomes RESULT.
+                oLinue.Add(":JOIN_END");
                 oLinue.Add("SET /A RESULT=%ERRORLEVEL%");
                 oLinue.Add("ECHO ERROR:%RESULT%>>#DC#%LOG_FILE%#DC#");
                 oLinue.Add("ECHO.");
@@ -962,7 +962,7 @@ namespace ZenvoLin.Class.Static
                 // and the removal of the log and the batch file itself.
                 oLinue.Add(string.Format("{0}PING -n 1 -w 2000 #DC#localhost.%RANDOM%.%RANDOM%.%RANDOM%#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
                 oLinue.Add(string.Format("{0}COLOR 01", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
-                oLinue.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB, lc_BatFileLog));
+                oLinue.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB, lc_BatFileBaseName + ".log"));
                 oLinue.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB, lc_BatFileBat));
                 oLinue.Add(")");
                 oLinue.Add("COLOR");

@@ -230,7 +230,8 @@ namespace ZenvoLin.Class.Static
                 // of the same file produce different batch and log names.
                 var _strBatFileNameDsp = _strBatFileName + ".bat";
                 // "&" is escaped with "^" because the log name is used in an unquoted SET line,
-                // where a bare "&" would start a new command.
+                // where a bare "&" would start a new command. The closing DEL quotes the plain
+                // name.
                 var _strLogFileNameDsp = _strBatFileName.Replace("&", "^&") + ".log";
 
                 // コマンド文字列
@@ -265,7 +266,7 @@ namespace ZenvoLin.Class.Static
                 #region 結合コマンド
 
                 // 1ファイル目
-                _strCommand.Add(string.Format("COPY /B /V /Y #DC#.\\{0}#DC# #DC#%WORK_DIR%\\{0}#DC#>#DC#%LOG_FILE%#DC#", _lstPathName[0]));
+                _strCommand.Add(string.Format("COPY /B /V /Y #DC#.\\{0}#DC# #DC#%WORK_DIR%\\{0}#DC#>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", _lstPathName[0]));
                 _strCommand.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[0]));
 
                 // ２ファイル目から最終ファイルまで
@@ -278,13 +279,13 @@ namespace ZenvoLin.Class.Static
                     // file named after that piece. The older accumulated file and the source piece
                     // are then deleted, so about one piece's worth of extra disk space is held at
                     // a time.
-                    _strCommand.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC#+#DC#.\\{1}#DC# #DC#%WORK_DIR%\\{1}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[_indexCommand - 1], _lstPathName[_indexCommand]));
+                    _strCommand.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC#+#DC#.\\{1}#DC# #DC#%WORK_DIR%\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", _lstPathName[_indexCommand - 1], _lstPathName[_indexCommand]));
                     _strCommand.Add(string.Format("DEL /F #DC#%WORK_DIR%\\{0}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[_indexCommand - 1]));
                     _strCommand.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[_indexCommand]));
                 }
 
                 // 最終ファイル
-                _strCommand.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC# #DC#.\\{1}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[_lstPathName.Count - 1], SClsCommonFile.GetName(_strPath01)));
+                _strCommand.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC# #DC#.\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", _lstPathName[_lstPathName.Count - 1], SClsCommonFile.GetName(_strPath01)));
 
                 #endregion
 
@@ -292,9 +293,10 @@ namespace ZenvoLin.Class.Static
                 _strCommand.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");
 
                 // 終了コード
+                // A failed COPY jumps here past every later DEL and the RMDIR, so the pieces and
+                // the work folder are kept, and its ERRORLEVEL becomes RESULT.
+                _strCommand.Add(":JOIN_END");
                 _strCommand.Add("SET /A RESULT=%ERRORLEVEL%");
-                // RESULT holds the ERRORLEVEL left by the most recent command, which is the RMDIR
-                // just above it.
                 _strCommand.Add("ECHO ERROR:%RESULT%>>#DC#%LOG_FILE%#DC#");
 
                 _strCommand.Add("ECHO.");
@@ -312,7 +314,7 @@ namespace ZenvoLin.Class.Static
                 // window changes colour and the batch deletes its log and itself.
                 _strCommand.Add(string.Format("{0}PING -n 1 -w 2000 #DC#localhost.%RANDOM%.%RANDOM%.%RANDOM%#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB));
                 _strCommand.Add(string.Format("{0}COLOR 01", SClsCommonInfo.GCST_CHAR_TAB));
-                _strCommand.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB, _strLogFileNameDsp));
+                _strCommand.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB, _strBatFileName + ".log"));
                 // On success, the batch deletes itself as its last action inside the block.
                 _strCommand.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB, _strBatFileNameDsp));
 
