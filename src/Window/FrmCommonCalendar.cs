@@ -912,10 +912,16 @@ namespace ZenvoLin.Window {
 
                         // ボタンをクリアする
                         btnDDWk.Image = null;
+                        Image imgOldWk = btnDDWk.BackgroundImage;
                         btnDDWk.BackgroundImage = null;
+                        if (imgOldWk != null) {
+                            imgOldWk.Dispose();
+                        }
                         // Clearing the background image and painting over the face removes the
                         // split today-and-selected image left from an earlier month.
-                        btnDDWk.CreateGraphics().Clear(btnDDWk.BackColor);
+                        Graphics grsClearWk = btnDDWk.CreateGraphics();
+                        grsClearWk.Clear(btnDDWk.BackColor);
+                        grsClearWk.Dispose();
                         btnDDWk.Font = new Font(btnDDWk.Font, FontStyle.Regular);
 
                         // Button names are btn plus column then row. Column 1 is Sunday and column
@@ -1091,10 +1097,15 @@ namespace ZenvoLin.Window {
                         Color colorPenWk = SClsCommonUtil.CreateIntermediateColor(btnMonthToday.BackColor, btnMonthSelect.BackColor);
                         Pen penWk = new Pen(colorPenWk, 2f);
 
-                        grsWk.FillPolygon(new SolidBrush(btnMonthToday.BackColor), pntArrayWk1, FillMode.Winding);
-                        grsWk.FillPolygon(new SolidBrush(btnMonthSelect.BackColor), pntArrayWk2, FillMode.Winding);
+                        SolidBrush brsTodayWk = new SolidBrush(btnMonthToday.BackColor);
+                        SolidBrush brsSelectWk = new SolidBrush(btnMonthSelect.BackColor);
+
+                        grsWk.FillPolygon(brsTodayWk, pntArrayWk1, FillMode.Winding);
+                        grsWk.FillPolygon(brsSelectWk, pntArrayWk2, FillMode.Winding);
                         grsWk.DrawLine(penWk, new Point(1, btnWk.ClientSize.Height - 2), new Point(btnWk.ClientSize.Width - 2, 1));
 
+                        brsTodayWk.Dispose();
+                        brsSelectWk.Dispose();
                         penWk.Dispose();
                         grsWk.Dispose();
 

@@ -696,10 +696,17 @@ namespace ZenvoLin.Window {
                         btnM.Click -= new EventHandler(btnMonth_Click);
 
                         btnM.Image = null;
+                        Image imgOld = btnM.BackgroundImage;
                         btnM.BackgroundImage = null;
+                        if (imgOld != null)
+                        {
+                            imgOld.Dispose();
+                        }
                         // Clearing the surface removes the diagonal bitmap drawing left from a
                         // previous year.
-                        btnM.CreateGraphics().Clear(btnM.BackColor);
+                        Graphics gClear = btnM.CreateGraphics();
+                        gClear.Clear(btnM.BackColor);
+                        gClear.Dispose();
                         btnM.Font = new Font(btnM.Font, FontStyle.Regular);
                         // lblDefault is hidden and serves only as the source of the default
                         // colors.
@@ -860,10 +867,15 @@ namespace ZenvoLin.Window {
                             ary1 = new Point[] { p1, p3, p2 };
                             ary2 = new Point[] { p2, p3, p4 };
 
-                            gTmp.FillPolygon(new SolidBrush(btnMonthToday.BackColor), ary1, FillMode.Winding);
-                            gTmp.FillPolygon(new SolidBrush(btnMonthSelect.BackColor), ary2, FillMode.Winding);
+                            SolidBrush brsToday = new SolidBrush(btnMonthToday.BackColor);
+                            SolidBrush brsSelect = new SolidBrush(btnMonthSelect.BackColor);
+
+                            gTmp.FillPolygon(brsToday, ary1, FillMode.Winding);
+                            gTmp.FillPolygon(brsSelect, ary2, FillMode.Winding);
                             gTmp.DrawLine(penTmp, p2, p3);
 
+                            brsToday.Dispose();
+                            brsSelect.Dispose();
                             penTmp.Dispose();
 
                             gTmp.Dispose();
