@@ -160,7 +160,7 @@ namespace ZenvoLin.Window {
                 // --------------------
                 // 全てのラベルを取得する //
                 // --------------------
-                System.Windows.Forms.Control[] ctlWk = SClsCommonUtil.GetAllControls(this, (Type)typeof(Label));
+                System.Windows.Forms.Control[] ctlWk = SClsCommonUtil.GetAllControls(this, typeof(Label));
                 // The label scan must find at least one label, otherwise the header colouring has
                 // nothing to work on. This is treated as a layout error.
                 if (ctlWk == null || ctlWk.Length < 1) {
@@ -292,7 +292,7 @@ namespace ZenvoLin.Window {
                 // --------------------
                 // コンボボックスをセットする //
                 // --------------------
-                bool blMMChanged = false;
+                bool blMMExists = false;
                 int intMonthStart = 1;
                 int intMonthEnd = 12;
                 if (_dateMin.Year == int.Parse(strValueYYYY)) {
@@ -307,10 +307,10 @@ namespace ZenvoLin.Window {
                     objConvert.Add(strValueMM, strDisplayMM, false);
 
                     if (!SClsCommonUtil.IsNullValue(strValueMMOld)) {
-                        // blMMChanged becomes true only when the old month is still in the new
+                        // blMMExists becomes true only when the old month is still in the new
                         // list. For example, switching to _dateMin's year keeps month 03 only if
                         // _dateMin.Month <= 3.
-                        blMMChanged = blMMChanged || strValueMM.Equals(strValueMMOld);
+                        blMMExists = blMMExists || strValueMM.Equals(strValueMMOld);
                     }
                 }
                 objConvert.SetComboBox(ref cboMM, true, false, null);
@@ -321,7 +321,7 @@ namespace ZenvoLin.Window {
                 cboMM.SelectedIndexChanged += new EventHandler(cboMM_SelectedIndexChanged);
 
                 // 月付設定
-                if (blMMChanged) {
+                if (blMMExists) {
                     this.SelectedMM = strValueMMOld;
                 } else {
                     cboMM.SelectedIndex = 0;
@@ -791,8 +791,7 @@ namespace ZenvoLin.Window {
                     foreach (DataRowView drvWk in cboYYYY.Items) {
                         // Column 0 of each row is taken as the value column, the same one the
                         // converter filled with the "yyyy" or "MM" key.
-                        object targetWk = drvWk[0];
-                        string strWk = targetWk.ToString();
+                                                string strWk = drvWk[0].ToString();
                         if (strYYYY.Equals(strWk)) {
                             blWk = true;
                             break;
@@ -810,8 +809,7 @@ namespace ZenvoLin.Window {
 
                     blWk = false;
                     foreach (DataRowView drvWk in cboMM.Items) {
-                        object targetWk = drvWk[0];
-                        string strWk = targetWk.ToString();
+                                                string strWk = drvWk[0].ToString();
                         if (strMM.Equals(strWk)) {
                             blWk = true;
                             break;
@@ -880,7 +878,7 @@ namespace ZenvoLin.Window {
                 // --------------------
                 // 全てのボタンを取得する //
                 // --------------------
-                ctlArrayWk = SClsCommonUtil.GetAllControls(this, (Type)typeof(Button));
+                ctlArrayWk = SClsCommonUtil.GetAllControls(this, typeof(Button));
                 // The scan must find buttons, otherwise there is no grid to reset. This is treated
                 // as a layout error.
                 if (ctlArrayWk == null || ctlArrayWk.Length < 1) {

@@ -61,8 +61,8 @@ namespace ZenvoLin.Window {
             {
                 string strYYYYMM;
                 string strConvJapaneseMonth;
-                int yyyy;
-                string gengo, nengo_, seireki;
+                int intWarekiYear;
+                string gengo, strWarekiYear, strAfterEraYear;
 
                 try
                 {
@@ -86,13 +86,13 @@ namespace ZenvoLin.Window {
                         strConvJapaneseMonth = _clsWareki.ConvWarekiJapaneseMonth(strYYYYMM, false).Replace("元年", "01年");
                         // 2019 gives 1, which is padded to "01" on the next line. The same offset
                         // is used for the year labels in the constructor.
-                        yyyy = int.Parse(SelectedYYYYMM.Substring(0, 4)) - 2018;
-                        nengo_ = yyyy.ToString().PadLeft(2,'0');
+                        intWarekiYear = int.Parse(SelectedYYYYMM.Substring(0, 4)) - 2018;
+                        strWarekiYear = intWarekiYear.ToString().PadLeft(2,'0');
 
                         gengo = "令和";
-                        seireki = strConvJapaneseMonth.Substring(4);
+                        strAfterEraYear = strConvJapaneseMonth.Substring(4);
 
-                        return gengo + nengo_+seireki;
+                        return gengo + strWarekiYear+strAfterEraYear;
                     }
 
 
@@ -282,7 +282,7 @@ namespace ZenvoLin.Window {
                 DateTime dateTmp;
                 DateTime currDate;
 
-                string s, ss, sss;
+                string strYYYY, strYYYYmm, strWarekiWk;
 
                 try
                 {
@@ -309,27 +309,27 @@ namespace ZenvoLin.Window {
                             clsCommonDataConvert = new ClsCommonDataSourceConvert();
                         }
             
-                        s = currDate.ToString("yyyy");
-                        // In a .NET format string "mm" means minutes. currDate is midnight, so ss
+                        strYYYY = currDate.ToString("yyyy");
+                        // In a .NET format string "mm" means minutes. currDate is midnight, so strYYYYmm
                         // is the year followed by "00", for example 201900. The test below is
                         // therefore true from 2019 onward and false for 2018.
-                        ss = currDate.ToString("yyyymm");
+                        strYYYYmm = currDate.ToString("yyyymm");
                         
                         //3月31日までは平成対応をする
-                        sss = String.Format("{0}({1})", currDate.ToString("ggyy年", _objCulture), s).Replace("元年","01年");
+                        strWarekiWk = String.Format("{0}({1})", currDate.ToString("ggyy年", _objCulture), strYYYY).Replace("元年","01年");
 
                         //平成30年4月から令和
-                        if (int.Parse(ss) > 201804)
+                        if (int.Parse(strYYYYmm) > 201804)
                         {
                             // Year labels are rebuilt with the same offset as
                             // SelectedYYYYMMWareki. For example, 2021 gives "令和03年(2021)".
-                            sss = "令和" + (int.Parse(s) - 2018).ToString().PadLeft(2, '0') + "年" +
-                                           "(" + s + ")";
+                            strWarekiWk = "令和" + (int.Parse(strYYYY) - 2018).ToString().PadLeft(2, '0') + "年" +
+                                           "(" + strYYYY + ")";
                         }
 
                         // The key is the four-digit year. SelectedYYYY reads it back through
                         // SelectedValue and sets it the same way.
-                        clsCommonDataConvert.Add(s, sss);
+                        clsCommonDataConvert.Add(strYYYY, strWarekiWk);
                     }
 
                     
@@ -343,7 +343,7 @@ namespace ZenvoLin.Window {
                     var blnParamYYYYMM = true;
                     // A null parameter becomes an empty string so it fails the six-digit check
                     // below instead of throwing.
-                    paramYYYYMM = SClsCommonUtil.IsNullValue(paramYYYYMM) ? (string)string.Empty : paramYYYYMM.Trim();
+                    paramYYYYMM = SClsCommonUtil.IsNullValue(paramYYYYMM) ? string.Empty : paramYYYYMM.Trim();
                     // Separators "/", "." and "-" are stripped, so "2021/05", "2021.05" and
                     // "2021-05" are all accepted as 202105.
                     paramYYYYMM = Regex.Replace(paramYYYYMM, @"[/\.\-]", string.Empty);
@@ -413,7 +413,7 @@ namespace ZenvoLin.Window {
                     SelectedYYYY = paramYYYYMM.Substring(0, 4);
 
                     // メッセージ
-                    paramMessage = ((SClsCommonUtil.IsNullValue(paramMessage)) ? (string)string.Empty : paramMessage).Trim();
+                    paramMessage = ((SClsCommonUtil.IsNullValue(paramMessage)) ? string.Empty : paramMessage).Trim();
                     // An empty or whitespace message falls back to the default text.
                     lblMessage.Text = ((SClsCommonUtil.IsNullValue(paramMessage)) ? PCST_DEFAULT_MESSAGE : paramMessage).Trim();
                 }
@@ -762,7 +762,7 @@ namespace ZenvoLin.Window {
                 strMM = SelectedMM;
 
                 //年度だったら4月からにする
-                var month = _booModeNendo ? 10 : 1;
+                var intBtnNo = _booModeNendo ? 10 : 1;
 
                 // 指定年を分解して、月ボタンをセット
                 for (int i = 1; i <= 12; i++)
@@ -771,7 +771,7 @@ namespace ZenvoLin.Window {
                     {
                         // This wraps 13 back to 1. For example, i=4 in fiscal mode reaches 13
                         // here, so April is drawn on btn01.
-                        month = (month > 12) ? 1 : month ;
+                        intBtnNo = (intBtnNo > 12) ? 1 : intBtnNo ;
 
                         //月が期間中かどうか
                         var blnTmp = true;
@@ -784,7 +784,7 @@ namespace ZenvoLin.Window {
                         if (blnTmp == false) {continue;}
 
                         
-                        ctlButtons = this.Controls.Find("btn" + month.ToString("00"), false);
+                        ctlButtons = this.Controls.Find("btn" + intBtnNo.ToString("00"), false);
                         if ((ctlButtons == null) || (ctlButtons.Length != 1) || (!(ctlButtons[0] is Button)))
                         {
                             throw new ExCommonSystem("月ボタンが見つかりません。[btn{0}]", i.ToString("00"));
@@ -804,7 +804,7 @@ namespace ZenvoLin.Window {
                         //月_和英を配列から取得
                         string btnText = null;
                         // Text, today and selection checks all use calendar month i, while the
-                        // button is picked by month. In fiscal mode the label therefore follows
+                        // button is picked by intBtnNo. In fiscal mode the label therefore follows
                         // the shifted position.
                         string[] tempMonth = _aryStrMonth[i - 1];
                         
@@ -921,9 +921,9 @@ namespace ZenvoLin.Window {
                     }
                     finally
                     {
-                        // This runs in finally, so month still advances when an out-of-range month
+                        // This runs in finally, so intBtnNo still advances when an out-of-range month
                         // is skipped with continue. Button placement stays aligned with i.
-                        month++;
+                        intBtnNo++;
                     }
                 }
             }
