@@ -428,10 +428,10 @@ namespace ZenvoLin.Class.Static
                     {
                         // This assumes a TabPage's parent is always a TabControl; any other parent
                         // makes the cast throw.
-                        TabControl tabControl = (TabControl)objCtrlSave.Parent;
+                        TabControl objTabCtrl = (TabControl)objCtrlSave.Parent;
                         // Selecting the tab makes the page visible; without this, Focus on a
                         // control on a hidden page would not take effect.
-                        tabControl.SelectedTab = (TabPage)objCtrlSave;
+                        objTabCtrl.SelectedTab = (TabPage)objCtrlSave;
                     }
                     else
                     {
@@ -766,10 +766,10 @@ namespace ZenvoLin.Class.Static
                 objPing = new Ping();
                 // Send uses the default timeout and blocks the calling thread until a reply
                 // arrives or the timeout expires.
-                PingReply pingReply = objPing.Send(paramAddress);
+                PingReply objReply = objPing.Send(paramAddress);
 
                 // Any status other than Success, such as a timeout, returns false.
-                return (pingReply.Status == IPStatus.Success);
+                return (objReply.Status == IPStatus.Success);
             }
             catch (PingException objExp)
             {
@@ -1137,11 +1137,10 @@ namespace ZenvoLin.Class.Static
         /// <returns>逆順にした文字列</returns>
         public static String StringReverse(String paramValue)
         {
-            Char[] charArray;
+            Char[] arrChar;
             Int32 intStartIndex;
             Int32 intEndIndex;
             Char charRev;            
-            String strRetValue;
 
             String strExp;
 
@@ -1162,7 +1161,7 @@ namespace ZenvoLin.Class.Static
 
                 #region 逆順処理
                 // Reverses UTF-16 code units, so surrogate pairs and combining marks are split.
-                charArray = paramValue.ToCharArray();
+                arrChar = paramValue.ToCharArray();
                 intStartIndex = 0;
                 intEndIndex = paramValue.Length - 1;
 
@@ -1171,17 +1170,16 @@ namespace ZenvoLin.Class.Static
                 do
                 {
                     // 文字を入れ替える
-                    charRev = charArray[intStartIndex];
-                    charArray[intStartIndex] = charArray[intEndIndex];
-                    charArray[intEndIndex] = charRev;
+                    charRev = arrChar[intStartIndex];
+                    arrChar[intStartIndex] = arrChar[intEndIndex];
+                    arrChar[intEndIndex] = charRev;
 
                     intStartIndex++;
                     intEndIndex--;
                 }
                 while (intStartIndex < intEndIndex);
 
-                strRetValue = new String(charArray);
-                return strRetValue.ToString();
+                return new String(arrChar);
                 #endregion
             }
             catch (Exception objExp)

@@ -59,17 +59,17 @@ namespace ZenvoLin.Class.Static {
                 blnFlg = false;
 
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
                 // Appends only the trailing "行 N" fragment of the stack trace, which appears when
                 // line information is available. If there is no match, an empty line is added.
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
                 // Every public method here rethrows a plain Exception that carries the place, type
                 // and message. The original exception, such as ExCommonParameter, is available
                 // only as InnerException, so callers must check that to tell error kinds apart.
-                throw new Exception(strErrMst, ex);
+                throw new Exception(strErrMsg, ex);
 
             } finally {
                 // 作成したデータテーブルを破棄
@@ -141,12 +141,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
         }
 
@@ -205,12 +205,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
 
         }
@@ -296,12 +296,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
         }
 
@@ -349,12 +349,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
 
             }
         }
@@ -384,12 +384,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
 
         }
@@ -428,16 +428,16 @@ namespace ZenvoLin.Class.Static {
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
                 blnFlg = false;
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             } finally {
                 // キャプチャを初期化
                 if (clsRet != null && blnFlg == false) {
-                    ((IDisposable)clsRet).Dispose();
+                    clsRet.Dispose();
                     GC.ReRegisterForFinalize(clsRet);
                     clsRet = null;
                 }
@@ -471,12 +471,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
         }
         #endregion
@@ -522,10 +522,10 @@ namespace ZenvoLin.Class.Static {
                 // For example, "40304" gives G="4", Y=3, M=4. The era comes back as that digit
                 // string, not a name.
                 Match objMat4 = Regex.Match(paramWareki, @"^(?<G>\d{1})(?<Y>\d{2})(?<M>\d{2})");
-                Match[] aryMath = { objMat1, objMat2, objMat3, objMat4 };
+                Match[] aryMatch = { objMat1, objMat2, objMat3, objMat4 };
 
                 // マッチするパターンがあるか調べる
-                foreach (Match objMatch in aryMath) {
+                foreach (Match objMatch in aryMatch) {
                     if (objMatch != null && objMatch.Success) {
                         resultGengo = objMatch.Groups["G"].Value;
                         // "元" is the first year of an era, so it becomes 1. Month and day are not
@@ -541,12 +541,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
         }
 
@@ -588,10 +588,10 @@ namespace ZenvoLin.Class.Static {
                 // This is the all-digit form with exactly seven digits. For example, "4030405"
                 // gives G="4", Y=3, M=4, D=5.
                 Match objMat4 = Regex.Match(paramWareki, @"^(?<G>\d{1})(?<Y>\d{2})(?<M>\d{2})(?<D>\d{2})$");
-                Match[] aryMath = { objMat1, objMat2, objMat3, objMat4 };
+                Match[] aryMatch = { objMat1, objMat2, objMat3, objMat4 };
 
                 // マッチするパターンがあるか調べる
-                foreach (Match objMatch in aryMath) {
+                foreach (Match objMatch in aryMatch) {
                     if (objMatch != null && objMatch.Success) {
                         resultGengo = objMatch.Groups["G"].Value;
                         resultYear = int.Parse(objMatch.Groups["Y"].Value.Replace("元", "1"));
@@ -606,12 +606,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
         }
         /// <summary>
@@ -659,12 +659,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
 
         }
@@ -710,12 +710,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
 
             }
 
@@ -764,12 +764,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
         }
 
@@ -794,12 +794,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
         }
 
@@ -834,12 +834,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
         }
 
@@ -898,12 +898,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
         }
 
@@ -932,12 +932,12 @@ namespace ZenvoLin.Class.Static {
 
             } catch (Exception ex) {
                 // 呼出しもとに処理を投げる
-                string strErrMst = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
-                strErrMst += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrMst += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrMst += "--------------------------------------------------" + Environment.NewLine;
-                strErrMst += ex.Message;
-                throw new Exception(strErrMst, ex);
+                string strErrMsg = "発生場所：" + MethodInfo.GetCurrentMethod().DeclaringType.Name + "." + MethodInfo.GetCurrentMethod().Name + Environment.NewLine;
+                strErrMsg += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrMsg += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrMsg += "--------------------------------------------------" + Environment.NewLine;
+                strErrMsg += ex.Message;
+                throw new Exception(strErrMsg, ex);
             }
 
         }

@@ -115,8 +115,8 @@ namespace ZenvoLin.Class.Static
 
                 // TabIndex is looked up by reflection, so any control type that exposes a public
                 // instance TabIndex property is accepted.
-                PropertyInfo hasTabIndexProperty = paramCtrl.GetType().GetProperty("TabIndex", BindingFlags.Instance | BindingFlags.GetProperty | BindingFlags.SetProperty | BindingFlags.Public);
-                if (hasTabIndexProperty == null)
+                PropertyInfo pTabIndexProperty = paramCtrl.GetType().GetProperty("TabIndex", BindingFlags.Instance | BindingFlags.GetProperty | BindingFlags.SetProperty | BindingFlags.Public);
+                if (pTabIndexProperty == null)
                 {
                     if (IsNullValue(paramCtrl.Name))
                     {
@@ -130,7 +130,7 @@ namespace ZenvoLin.Class.Static
 
                 // The cast assumes TabIndex is an int; a property of another type makes this
                 // throw.
-                int intTabIndex = (int)hasTabIndexProperty.GetValue(paramCtrl, null);
+                int intTabIndex = (int)pTabIndexProperty.GetValue(paramCtrl, null);
                 if (intTabIndex < 0)
                 {
                     throw new ExCommonSystem("基本タブインデックスが不明。");
@@ -192,13 +192,13 @@ namespace ZenvoLin.Class.Static
                 }
 
                 Encoding pEncode = SClsCommonInfo.GCST_ENCODE_SHIFT_JIS;
-                byte[] acbyteValue = pEncode.GetBytes(paramValue);
-                if (acbyteValue == null || acbyteValue.Length < 1)
+                byte[] abyteValue = pEncode.GetBytes(paramValue);
+                if (abyteValue == null || abyteValue.Length < 1)
                 {
                     throw new ExCommonSystem("バイト分割に失敗。");
                 }
 
-                int intLength = acbyteValue.Length;
+                int intLength = abyteValue.Length;
                 int intLastIndex = intLength - 1;
                 // The start is a 0-based byte offset into the Shift-JIS bytes; a start past the
                 // last byte throws, while a start of 0 or below means "from the beginning".
@@ -243,7 +243,7 @@ namespace ZenvoLin.Class.Static
                 // Cuts are made on bytes, not characters, so a cut through a two-byte Shift-JIS
                 // character gives a partial character, which GetString decodes as a replacement
                 // character.
-                return pEncode.GetString(acbyteValue, paramStartIndex, intByte);
+                return pEncode.GetString(abyteValue, paramStartIndex, intByte);
             }
             catch (Exception ex)
             {
@@ -295,8 +295,7 @@ namespace ZenvoLin.Class.Static
             {
                 try
                 {
-                    IntPtr hWnd = GetActiveWindow();
-                    return hWnd;
+                    return GetActiveWindow();
                 }
                 catch (Exception ex)
                 {
@@ -322,14 +321,12 @@ namespace ZenvoLin.Class.Static
         #region SGetDateTimeValue
         public static long GetDateTimeValue()
         {
-            long lngValue = 0;
             try
             {
                 // Returns the current local time as a number such as 20240101123045 for 12:30:45;
                 // it is local time, so it is not safe to compare across time-zone or clock
                 // changes.
-                lngValue = long.Parse(DateTime.Now.ToString("yyyyMMddHHmmss"));
-                return lngValue;
+                return long.Parse(DateTime.Now.ToString("yyyyMMddHHmmss"));
             }
             catch (Exception ex)
             {
@@ -354,13 +351,11 @@ namespace ZenvoLin.Class.Static
         /// <remarks></remarks>
         public static long GetMilliSecond()
         {
-            long lngValue = 0;
             try
             {
                 // Like GetDateTimeValue with milliseconds added, 17 digits, which still fits in a
                 // long.
-                lngValue = long.Parse(DateTime.Now.ToString("yyyyMMddHHmmssfff"));
-                return lngValue;
+                return long.Parse(DateTime.Now.ToString("yyyyMMddHHmmssfff"));
             }
             catch (Exception ex)
             {
@@ -535,7 +530,7 @@ namespace ZenvoLin.Class.Static
                 {
                     // Command 9 is SW_RESTORE, so a minimised window is restored before it is
                     // brought to the front.
-                    ShowWindowAsync(paramHandle, 9);
+                    ShowWindowAsync(paramHandle, SW_RESTORE);
                     long lngActiveStart = GetBootMilliSecond();
                     do
                     {
@@ -630,7 +625,7 @@ namespace ZenvoLin.Class.Static
                     pInfo.hwnd = paramHandle;
                     // Flags 15 are FLASHW_ALL | FLASHW_TIMERNOFG: flash caption and taskbar until
                     // the window comes to the foreground.
-                    pInfo.dwFlags = 15u;
+                    pInfo.dwFlags = FLASHW_ALL | FLASHW_TIMERNOFG;
                     // Together with the flags above, the maximum count means the flashing stops
                     // only when the window is brought to the foreground.
                     pInfo.uCount = uint.MaxValue;
@@ -1035,14 +1030,14 @@ namespace ZenvoLin.Class.Static
                 // default cell style colour".
                 Color pForeColor = paramForeColor.Equals(Color.Empty) ? prmretGrid.DefaultCellStyle.ForeColor : paramForeColor;
                 Color pBackColor = paramBackColor.Equals(Color.Empty) ? prmretGrid.DefaultCellStyle.BackColor : paramBackColor;
-                foreach (DataGridViewRow prmretRow in prmretGrid.Rows)
+                foreach (DataGridViewRow pRow in prmretGrid.Rows)
                 {
-                    if (prmretRow.Cells != null && prmretRow.Cells.Count >= 1)
+                    if (pRow.Cells != null && pRow.Cells.Count >= 1)
                     {
-                        foreach (DataGridViewCell prmretCell in prmretRow.Cells)
+                        foreach (DataGridViewCell pCell in pRow.Cells)
                         {
-                            prmretCell.Style.ForeColor = pForeColor;
-                            prmretCell.Style.BackColor = pBackColor;
+                            pCell.Style.ForeColor = pForeColor;
+                            pCell.Style.BackColor = pBackColor;
                         }
                     }
                 }
@@ -1136,15 +1131,14 @@ namespace ZenvoLin.Class.Static
                 // always three times the file length before the check digit.
                 foreach (byte bValue in abyteValue)
                 {
-                    p結果用List.Add(bValue.ToString(StringRepeat(((byte)255).ToString("0").Length, "0")));
+                    p結果用List.Add(bValue.ToString(StringRepeat(byte.MaxValue.ToString("0").Length, "0")));
                 }
                 string strEncode = string.Join(string.Empty, p結果用List.ToArray());
                 // The check digit comes from the digit string alone and is appended last, so the
                 // result is always one character longer than three times the file size.
                 string strCheckDigit = GetCheckDigit(strEncode);
 
-                string strRetValue = strEncode + strCheckDigit;
-                return strRetValue;
+                return strEncode + strCheckDigit;
             }
             catch (Exception ex)
             {

@@ -36,7 +36,7 @@ namespace ZenvoLin.Class.Static
             {
                 string stringMaxByteLen = SClsCommonUtil.StringRepeat(SClsCommonInfo.ICST_USER_PASSWORD_SPLIT_LEN, "0");
                 string encodePassword = string.Empty;
-                int keyword_len = -1;
+                int keyword_position = -1;
 
                 if (SClsCommonUtil.IsNullValue(paramPassword))
                 {//NULLｴﾗｰ
@@ -52,13 +52,13 @@ namespace ZenvoLin.Class.Static
                     //--------------------------------------------------
                     //キーワード文字列を1つずらす
                     //--------------------------------------------------
-                    keyword_len++;
-                    keyword_len = keyword_len < SClsCommonInfo.ICST_USER_PASSWORD_KEYWORD.Length ? keyword_len : 0;
+                    keyword_position++;
+                    keyword_position = keyword_position < SClsCommonInfo.ICST_USER_PASSWORD_KEYWORD.Length ? keyword_position : 0;
 
                     //--------------------------------------------------
                     //文字列の取得
                     //--------------------------------------------------
-                    string keyWord = SClsCommonInfo.ICST_USER_PASSWORD_KEYWORD.Substring(keyword_len, 1);
+                    string keyWord = SClsCommonInfo.ICST_USER_PASSWORD_KEYWORD.Substring(keyword_position, 1);
                     int keyWordInt = keyWord.ToCharArray()[0];
                     string password = paramPassword.Substring(paramPassword_position, 1);
                     int passwordInt = password.ToCharArray()[0];
@@ -125,8 +125,8 @@ namespace ZenvoLin.Class.Static
                 int targetLen = Byte.MaxValue.ToString("0").Length;
 
                 //暗号化文字列を末まで3バイトで分割できるか
-                int startLen = -1;
-                if( Math.DivRem(paramEncodePassword.Length, targetLen, out startLen) < 1 || startLen != 1){
+                int intRemainder = -1;
+                if( Math.DivRem(paramEncodePassword.Length, targetLen, out intRemainder) < 1 || intRemainder != 1){
                     throw new ExCommonSystem("桁が不正。");
                 }
 
@@ -144,11 +144,11 @@ namespace ZenvoLin.Class.Static
                 }
 
                 //--------------------------------------------------
-                //暗号化文字列分割(10진수)
+                //暗号化文字列分割(10進数)
                 //--------------------------------------------------
-                string[] arrs = SClsCommonUtil.StringLengthSplit(paramEncodePassword.Substring(0, paramEncodePassword.Length - 1), targetLen);
+                string[] arrCodes = SClsCommonUtil.StringLengthSplit(paramEncodePassword.Substring(0, paramEncodePassword.Length - 1), targetLen);
 
-                if(arrs == null || arrs.Length < 1){
+                if(arrCodes == null || arrCodes.Length < 1){
                     throw new ExCommonSystem("分割失敗。");
                 }
 
@@ -157,10 +157,10 @@ namespace ZenvoLin.Class.Static
                 //--------------------------------------------------
                 List<byte> listCode = new List<byte>();
 
-                foreach(string arr in arrs){
+                foreach(string strCode in arrCodes){
                     byte buff10 = 0;
 
-                    if( ! Byte.TryParse(arr, out buff10)){
+                    if( ! Byte.TryParse(strCode, out buff10)){
                         throw new ExCommonSystem("型変換に失敗。");
                     }
 
@@ -275,7 +275,7 @@ namespace ZenvoLin.Class.Static
                 }
 
                 string decodePassword = string.Empty;
-                int keyword_len = -1;
+                int keyword_position = -1;
 
                 //パスワード分割時のループ
                 for (int position = 0; position < paramEncodePassword.Length; )
@@ -283,13 +283,13 @@ namespace ZenvoLin.Class.Static
                     //--------------------------------------------------
                     //キーワード文字列を1つずらす
                     //--------------------------------------------------
-                    keyword_len++;
-                    keyword_len = keyword_len < SClsCommonInfo.ICST_USER_PASSWORD_KEYWORD.Length ? keyword_len : 0;
+                    keyword_position++;
+                    keyword_position = keyword_position < SClsCommonInfo.ICST_USER_PASSWORD_KEYWORD.Length ? keyword_position : 0;
 
                     //--------------------------------------------------
                     //文字列の取得
                     //--------------------------------------------------
-                    string keyWord = SClsCommonInfo.ICST_USER_PASSWORD_KEYWORD.Substring(keyword_len, 1);
+                    string keyWord = SClsCommonInfo.ICST_USER_PASSWORD_KEYWORD.Substring(keyword_position, 1);
                     int keyWordInt = keyWord.ToCharArray()[0];
 
                     string password = paramEncodePassword.Substring(position, SClsCommonInfo.ICST_USER_PASSWORD_SPLIT_LEN);
@@ -393,15 +393,15 @@ namespace ZenvoLin.Class.Static
                 strResult = Regex.Replace(strResult, @" {1,}", " ").Trim();
 
                 //IDのみ抜き取る
-                Match strID = Regex.Match(
+                Match mchID = Regex.Match(
                                             strResult,
                                             @" {1,}(?<ID>\d{1,}) {1,}Active{1,}");
 
-                if(strID == null || ! strID.Success){
+                if(mchID == null || ! mchID.Success){
                     return -1;
                 }
 
-                return int.Parse(strID.Groups["ID"].Value);
+                return int.Parse(mchID.Groups["ID"].Value);
 
             }
             catch (Exception ex)
@@ -494,14 +494,14 @@ namespace ZenvoLin.Class.Static
                 strResult = Regex.Replace(strResult, @" {1,}", " ").Trim();
 
                 //ユーザのみ抜き取る
-                Match strUser = Regex.Match(
+                Match mchUser = Regex.Match(
                                             strResult,
                                             @" console {1,}(?<USER>[^ ]{1,}) \d{1,} {1,}Active\b");
 
                 if(SClsCommonUtil.IsNullValue(paramUser)){
-                    return strUser == null || ! strUser.Success ? false : true;
+                    return mchUser == null || ! mchUser.Success ? false : true;
                 }else{
-                    return paramUser.ToLower().Equals(strUser.Groups["USER"].Value.ToLower());
+                    return paramUser.ToLower().Equals(mchUser.Groups["USER"].Value.ToLower());
                 }
 
             }
@@ -543,28 +543,28 @@ namespace ZenvoLin.Class.Static
                     throw new ExCommonParameter();
                 }
 
-                foreach (string buff0 in new string[] { paramMachineName, paramMachineIPAddress })
+                foreach (string strHost in new string[] { paramMachineName, paramMachineIPAddress })
                 {
-                    if (SClsCommonUtil.IsNullValue(buff0))
+                    if (SClsCommonUtil.IsNullValue(strHost))
                     {
                         continue;
                     }
 
-                    string buff1 = Regex.Replace(buff0, @"\\{1,}", string.Empty);
+                    string strHostName = Regex.Replace(strHost, @"\\{1,}", string.Empty);
 
-                    if (SClsCommonUtil.IsNullValue(buff1))
+                    if (SClsCommonUtil.IsNullValue(strHostName))
                     {
                         continue;
                     }
 
                     //マシン名に使用できない文字が含まれる場合
-                    if (!Regex.IsMatch(buff1, @"^[\w\.\-:]+\z"))
+                    if (!Regex.IsMatch(strHostName, @"^[\w\.\-:]+\z"))
                     {
                         continue;
                     }
 
                     //PING
-                    if (!SClsCommonUtil.Ping(buff1))
+                    if (!SClsCommonUtil.Ping(strHostName))
                     {
                         continue;
                     }
@@ -577,7 +577,7 @@ namespace ZenvoLin.Class.Static
                                                             Arguments = string.Format("/C NET TIME {0}\\\\{1}{0}" ,
                                                                                                                      SClsCommonInfo.GCST_CHAR_DOUBLEQUOTATION
                                                                                                                      ,
-                                                                                                                     buff1
+                                                                                                                     strHostName
                                                             ),
                                                             CreateNoWindow = true,
                                                             UseShellExecute = false,
@@ -588,19 +588,19 @@ namespace ZenvoLin.Class.Static
                                                             WindowStyle = ProcessWindowStyle.Hidden
                                                         });
 
-                    string strReslttNetTime = prcsNetTime.StandardOutput.ReadToEnd();
+                    string strResultNetTime = prcsNetTime.StandardOutput.ReadToEnd();
                     prcsNetTime.WaitForExit();
 
                     //---------------------------------------------------
                     // 時刻解析
                     //---------------------------------------------------
-                    if (SClsCommonUtil.IsNullValue(strReslttNetTime))
+                    if (SClsCommonUtil.IsNullValue(strResultNetTime))
                     {
                         SClsCommonUtil.ProcessKill(ref prcsNetTime);
                         continue;
                     }
 
-                    Match mchNetTime = Regex.Match(strReslttNetTime, @"(?<NETTIME>\d{1,4}/\d{1,2}/\d{1,2} {1,}\d{1,2}:\d{1,2}:\d{1,2})");
+                    Match mchNetTime = Regex.Match(strResultNetTime, @"(?<NETTIME>\d{1,4}/\d{1,2}/\d{1,2} {1,}\d{1,2}:\d{1,2}:\d{1,2})");
 
                     if (mchNetTime == null)
                     {
@@ -758,23 +758,23 @@ namespace ZenvoLin.Class.Static
                 //--------------------------------------------------
                 //画像変換処理
                 //--------------------------------------------------
-                byte[] bByte = SClsCommonUtil.ConvImageToBinary(paramBitmap1);
-                byte[] cByte = SClsCommonUtil.ConvImageToBinary(paramBitmap2);
+                byte[] abyteBitmap1 = SClsCommonUtil.ConvImageToBinary(paramBitmap1);
+                byte[] abyteBitmap2 = SClsCommonUtil.ConvImageToBinary(paramBitmap2);
 
                 //--------------------------------------------------
                 //バイナリ値チェック
                 //--------------------------------------------------
-                if (bByte == null && cByte == null)
+                if (abyteBitmap1 == null && abyteBitmap2 == null)
                 {//両方NULLの場合→真
                     return true;
                 }
 
-                if (bByte == null && cByte != null)
+                if (abyteBitmap1 == null && abyteBitmap2 != null)
                 {
                     return false;
                 }
 
-                if (bByte != null && cByte == null)
+                if (abyteBitmap1 != null && abyteBitmap2 == null)
                 {
                     return false;
                 }
@@ -782,7 +782,7 @@ namespace ZenvoLin.Class.Static
                 //--------------------------------------------------
                 //長さチェック
                 //--------------------------------------------------
-                if (bByte.Length != cByte.Length)
+                if (abyteBitmap1.Length != abyteBitmap2.Length)
                 {
                     return false;
                 }
@@ -790,7 +790,7 @@ namespace ZenvoLin.Class.Static
                 //--------------------------------------------------
                 //配列比較
                 //--------------------------------------------------
-                return bByte.SequenceEqual(cByte);
+                return abyteBitmap1.SequenceEqual(abyteBitmap2);
             }
             catch (Exception ex)
             {
@@ -827,8 +827,8 @@ namespace ZenvoLin.Class.Static
                 //--------------------------------------------------
                 //バイナリ値に変換する
                 //--------------------------------------------------
-                ImageConverter icCoveter = new ImageConverter();
-                return (byte[])icCoveter.ConvertTo(paramBitmap, typeof(byte[]));
+                ImageConverter icConverter = new ImageConverter();
+                return (byte[])icConverter.ConvertTo(paramBitmap, typeof(byte[]));
             }
             catch (Exception ex)
             {
@@ -865,8 +865,8 @@ namespace ZenvoLin.Class.Static
                 //--------------------------------------------------
                 //画像に変換する
                 //--------------------------------------------------
-                ImageConverter icCoveter = new ImageConverter();
-                Image imgBuff = (Image)icCoveter.ConvertFrom(paramBinary);
+                ImageConverter icConverter = new ImageConverter();
+                Image imgBuff = (Image)icConverter.ConvertFrom(paramBinary);
 
                 //クローンを返す
                 Bitmap bmpClone = new Bitmap(imgBuff);
@@ -937,9 +937,7 @@ namespace ZenvoLin.Class.Static
                 //--------------------------------------------------
                 //生成ファイルサイズ取得
                 //--------------------------------------------------
-                long size = SClsCommonFile.GetSize(strWorkFile);
-
-                return size;
+                return SClsCommonFile.GetSize(strWorkFile);
             }
             catch (Exception ex)
             {
@@ -1148,7 +1146,7 @@ namespace ZenvoLin.Class.Static
                 if (sjisc > eucc && sjisc > utf8)
                 {
                     // SJIS
-                    return Encoding.GetEncoding(932);
+                    return SClsCommonInfo.GCST_ENCODE_SHIFT_JIS;
 
                 }
                 if (eucc > sjisc && eucc > utf8)
@@ -1246,7 +1244,7 @@ namespace ZenvoLin.Class.Static
                 //--------------------------------------------------
                 //4バイトの乱数から0～9の値を作る
                 //--------------------------------------------------
-                return Math.Abs(BitConverter.ToInt32(arrBuffer, 0) % SW_SHOWDEFAULT);
+                return Math.Abs(BitConverter.ToInt32(arrBuffer, 0) % 10);
             }
             catch (Exception ex)
             {

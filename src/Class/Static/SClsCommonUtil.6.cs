@@ -39,12 +39,12 @@ namespace ZenvoLin.Class.Static
                 {
                     //完全ランダム
                     int lc_RndLen = Random();
-                    int lc_SumLen = Math.Abs(paramMax - paramMin);
+                    int lc_RangeLen = Math.Abs(paramMax - paramMin);
                     // This scales the range width by Random() / 10, with banker's rounding.
                     // Example: for a range of 8 to 16 (width 8) and Random() = 5, 8 * 5 / 10 = 4,
                     // giving a length of 12.
-                    int lc_SumLenFixed = System.Decimal.ToInt32(System.Decimal.Round(System.Decimal.Divide(lc_SumLen * lc_RndLen, 10), 0, MidpointRounding.ToEven));
-                    lc_Len = paramMin + lc_SumLenFixed;
+                    int lc_AddLen = System.Decimal.ToInt32(System.Decimal.Round(System.Decimal.Divide(lc_RangeLen * lc_RndLen, 10), 0, MidpointRounding.ToEven));
+                    lc_Len = paramMin + lc_AddLen;
                 }
                 else
                 {
@@ -134,14 +134,14 @@ namespace ZenvoLin.Class.Static
                 string lc_PrevHold = string.Empty;
                 int lc_SteadyCounter = 0;
 
-                long lc_MilliSecondDiff;
-                long lc_PrevMilliSecond;
-                lc_MilliSecondDiff = GetBootMilliSecond();
-                lc_PrevMilliSecond = lc_MilliSecondDiff;
+                long lc_StartMilliSecond;
+                long lc_NowMilliSecond;
+                lc_StartMilliSecond = GetBootMilliSecond();
+                lc_NowMilliSecond = lc_StartMilliSecond;
                 while (lc_PassWordList.Count < paramLen)
                 {
                     //暴走防止
-                    if (Math.Abs(lc_PrevMilliSecond - lc_MilliSecondDiff) > 3000L)
+                    if (Math.Abs(lc_NowMilliSecond - lc_StartMilliSecond) > 3000L)
                     {
                         throw new ZenvoLin.Class.Error.ExCommonTimeout(3000L);
                     }
@@ -200,7 +200,7 @@ namespace ZenvoLin.Class.Static
                         lc_PrevHold = lc_tmpStr;
                     }
 
-                    lc_PrevMilliSecond = GetBootMilliSecond();
+                    lc_NowMilliSecond = GetBootMilliSecond();
                 }
 
                 // Every list entry is one character, so the joined length equals paramLen.
@@ -769,8 +769,8 @@ namespace ZenvoLin.Class.Static
         public static void CreateFileJoinBatchSize(string paramTargetPath, string paramOutputDir, long paramSplitByteSize)
         {
             string lc_PathWork = null;
-            System.IO.FileStream lc_FillStrmSource = null;
-            System.IO.FileStream lc_FillStrmOut = null;
+            System.IO.FileStream lc_FileStrmSource = null;
+            System.IO.FileStream lc_FileStrmOut = null;
             System.IO.StreamWriter lc_StreamBat = null;
             List<string> lc_FileList = new List<string>();
 
@@ -808,7 +808,7 @@ namespace ZenvoLin.Class.Static
                 SClsCommonFile.FileCopy(lc_SourcePath, lc_SourceWorkPath, false, true);
 
                 //分割ファイルの作成
-                lc_FillStrmSource = new System.IO.FileStream(lc_SourceWorkPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                lc_FileStrmSource = new System.IO.FileStream(lc_SourceWorkPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 int lc_FileNameIdx = 0;
                 long lc_ByteCounter = 0;
                 long NowTimer;
@@ -840,7 +840,7 @@ namespace ZenvoLin.Class.Static
                         if (lc_SplitBufferLength < 1)
                         {
                             //終了
-                            CloseStream(ref lc_FillStrmOut);
+                            CloseStream(ref lc_FileStrmOut);
 
                             //バッファを確保
                             lc_wbyte = new byte[9216];
@@ -861,7 +861,7 @@ namespace ZenvoLin.Class.Static
                         lc_wbyte = new byte[9216];
                     }
 
-                    int intReadByte = lc_FillStrmSource.Read(lc_wbyte, 0, lc_wbyte.Length);
+                    int intReadByte = lc_FileStrmSource.Read(lc_wbyte, 0, lc_wbyte.Length);
                     if (intReadByte < 1)
                     {
                         break;
@@ -870,36 +870,36 @@ namespace ZenvoLin.Class.Static
                     {
                         // Parts open lazily, so no empty trailing part is created when the source
                         // ends exactly on a part boundary.
-                        if (lc_FillStrmOut == null)
+                        if (lc_FileStrmOut == null)
                         {
                             lc_FileNameIdx += 1;
                             // Parts are named "<source name>.001", ".002" and so on. The
                             // three-digit index gives them a fixed sort order, and the batch joins
                             // them in this list order.
-                            string lc_FillNameOnly = string.Format("{0}.{1}", SClsCommonFile.GetName(lc_SourcePath, false), lc_FileNameIdx.ToString("000"));
-                            string lc_FillPath = lc_PathWork + lc_FillNameOnly;
+                            string lc_FileNameOnly = string.Format("{0}.{1}", SClsCommonFile.GetName(lc_SourcePath, false), lc_FileNameIdx.ToString("000"));
+                            string lc_FilePath = lc_PathWork + lc_FileNameOnly;
                             // CreateNew throws if a part with this name already exists in the work
                             // folder, rather than appending to or overwriting it.
-                            lc_FillStrmOut = new System.IO.FileStream(lc_FillPath, System.IO.FileMode.CreateNew, System.IO.FileAccess.Write);
-                            lc_FileList.Add(lc_FillNameOnly);
+                            lc_FileStrmOut = new System.IO.FileStream(lc_FilePath, System.IO.FileMode.CreateNew, System.IO.FileAccess.Write);
+                            lc_FileList.Add(lc_FileNameOnly);
                         }
 
-                        lc_FillStrmOut.Write(lc_wbyte, 0, intReadByte);
+                        lc_FileStrmOut.Write(lc_wbyte, 0, intReadByte);
 
                         // The counter is 0 only after a trimmed read that filled the part to the
                         // split size.
                         if (lc_ByteCounter < 1)
                         {
                             //分割サイズに満つ
-                            CloseStream(ref lc_FillStrmOut);
+                            CloseStream(ref lc_FileStrmOut);
                         }
                     }
 
                     NowTimer = GetMilliSecond();
                 }
 
-                CloseStream(ref lc_FillStrmSource);
-                CloseStream(ref lc_FillStrmOut);
+                CloseStream(ref lc_FileStrmSource);
+                CloseStream(ref lc_FileStrmOut);
 
                 // This is the percentage step per joined part. Example: with 3 parts it is
                 // floor(100 / 3) = 33, so the batch prints 33% and 66%. It never prints 100%.
@@ -912,68 +912,68 @@ namespace ZenvoLin.Class.Static
                 // log name in the closing DEL, are only used inside quotes.
                 string lc_BatFileLog = lc_BatFileBaseName.Replace("&", "^&") + ".log";
 
-                List<string> oLinue = new List<string>();
-                oLinue.Add("@ECHO OFF");
-                oLinue.Add("COLOR 79");                                                                                                         //文字青　背景灰色
-                oLinue.Add("TITLE ■ファイル結合^(サイズ指定^)■");
-                oLinue.Add("ECHO しばらくお待ち下さい.....");                                                                                        //お待ち下さい
-                oLinue.Add("ECHO.");
-                oLinue.Add(string.Format("SET LOG_FILE=.\\{0}", lc_BatFileLog));                                                               //ログファイル
-                oLinue.Add("SET WORK_DIR=.\\work");                                                                                                //分割ファイル移転先ワークフォルダ
-                oLinue.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");                                                //ワークフォルダ存在する場合は削除
-                oLinue.Add("IF NOT EXIST #DC#%WORK_DIR%#DC# (MKDIR #DC#%WORK_DIR%#DC#>NUL)");                                                  //ワークフォルダ再作成
-                oLinue.Add("ATTRIB +H #DC#%WORK_DIR%#DC#>NUL");                                                                                //ワークフォルダを隠しへ
+                List<string> lc_BatLines = new List<string>();
+                lc_BatLines.Add("@ECHO OFF");
+                lc_BatLines.Add("COLOR 79");                                                                                                         //文字青　背景灰色
+                lc_BatLines.Add("TITLE ■ファイル結合^(サイズ指定^)■");
+                lc_BatLines.Add("ECHO しばらくお待ち下さい.....");                                                                                        //お待ち下さい
+                lc_BatLines.Add("ECHO.");
+                lc_BatLines.Add(string.Format("SET LOG_FILE=.\\{0}", lc_BatFileLog));                                                               //ログファイル
+                lc_BatLines.Add("SET WORK_DIR=.\\work");                                                                                                //分割ファイル移転先ワークフォルダ
+                lc_BatLines.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");                                                //ワークフォルダ存在する場合は削除
+                lc_BatLines.Add("IF NOT EXIST #DC#%WORK_DIR%#DC# (MKDIR #DC#%WORK_DIR%#DC#>NUL)");                                                  //ワークフォルダ再作成
+                lc_BatLines.Add("ATTRIB +H #DC#%WORK_DIR%#DC#>NUL");                                                                                //ワークフォルダを隠しへ
                 // The first part is copied into the hidden work folder. Each later step appends
                 // the next part to the running file there with COPY /B a+b c. Each source part is
                 // deleted once it has been consumed.
-                oLinue.Add(string.Format("COPY /B /V /Y #DC#.\\{0}#DC# #DC#%WORK_DIR%\\{0}#DC#>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", lc_FileList[0]));         //ファイル複製
-                oLinue.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[0]));                                        //複製元削除
+                lc_BatLines.Add(string.Format("COPY /B /V /Y #DC#.\\{0}#DC# #DC#%WORK_DIR%\\{0}#DC#>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", lc_FileList[0]));         //ファイル複製
+                lc_BatLines.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[0]));                                        //複製元削除
 
 
                 for (int intFileLoop = 1; intFileLoop < lc_FileList.Count; intFileLoop++)
                 {
                     //現在の進捗
-                    oLinue.Add(string.Format("ECHO [{0}%%]", (intProgIndex * intFileLoop).ToString("##0")));                                    //進捗
+                    lc_BatLines.Add(string.Format("ECHO [{0}%%]", (intProgIndex * intFileLoop).ToString("##0")));                                    //進捗
                     // The joined output takes the name of the part just appended. After the loop,
                     // the file named after the last part holds the whole joined data.
-                    oLinue.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC#+#DC#.\\{1}#DC# #DC#%WORK_DIR%\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", lc_FileList[intFileLoop - 1], lc_FileList[intFileLoop]));  //ファイル結合
-                    oLinue.Add(string.Format("DEL /F #DC#%WORK_DIR%\\{0}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[intFileLoop - 1]));                //結合元ワーク削除
-                    oLinue.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[intFileLoop]));                                //結合元カレント削除
+                    lc_BatLines.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC#+#DC#.\\{1}#DC# #DC#%WORK_DIR%\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", lc_FileList[intFileLoop - 1], lc_FileList[intFileLoop]));  //ファイル結合
+                    lc_BatLines.Add(string.Format("DEL /F #DC#%WORK_DIR%\\{0}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[intFileLoop - 1]));                //結合元ワーク削除
+                    lc_BatLines.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", lc_FileList[intFileLoop]));                                //結合元カレント削除
                 }
 
                 // The joined file is copied back to the current folder under the original source
                 // file name.
-                oLinue.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC# #DC#.\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", lc_FileList[lc_FileList.Count - 1], SClsCommonFile.GetName(lc_SourcePath, true)));
-                oLinue.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");                                                //ワークフォルダを削除
+                lc_BatLines.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC# #DC#.\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", lc_FileList[lc_FileList.Count - 1], SClsCommonFile.GetName(lc_SourcePath, true)));
+                lc_BatLines.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");                                                //ワークフォルダを削除
                 // A failed COPY jumps here past every later DEL and the RMDIR, so the parts and
                 // the work folder are kept, and its ERRORLEVEL becomes RESULT.
-                oLinue.Add(":JOIN_END");
-                oLinue.Add("SET /A RESULT=%ERRORLEVEL%");
-                oLinue.Add("ECHO ERROR:%RESULT%>>#DC#%LOG_FILE%#DC#");
-                oLinue.Add("ECHO.");
-                oLinue.Add("IF #DC#%RESULT%#DC# NEQ #DC#0#DC# (");
-                oLinue.Add(string.Format("{0}COLOR 4E", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
-                oLinue.Add(string.Format("{0}ECHO 結合エラー[%RESULT%]", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
-                oLinue.Add(string.Format("{0}PAUSE", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
-                oLinue.Add(") ELSE (");
-                oLinue.Add(string.Format("{0}COLOR 1B", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
-                oLinue.Add(string.Format("{0}ECHO 結合が完了しました。", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
+                lc_BatLines.Add(":JOIN_END");
+                lc_BatLines.Add("SET /A RESULT=%ERRORLEVEL%");
+                lc_BatLines.Add("ECHO ERROR:%RESULT%>>#DC#%LOG_FILE%#DC#");
+                lc_BatLines.Add("ECHO.");
+                lc_BatLines.Add("IF #DC#%RESULT%#DC# NEQ #DC#0#DC# (");
+                lc_BatLines.Add(string.Format("{0}COLOR 4E", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
+                lc_BatLines.Add(string.Format("{0}ECHO 結合エラー[%RESULT%]", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
+                lc_BatLines.Add(string.Format("{0}PAUSE", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
+                lc_BatLines.Add(") ELSE (");
+                lc_BatLines.Add(string.Format("{0}COLOR 1B", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
+                lc_BatLines.Add(string.Format("{0}ECHO 結合が完了しました。", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
                 // A ping with a 2000 ms timeout is used as a short pause before the colour change
                 // and the removal of the log and the batch file itself.
-                oLinue.Add(string.Format("{0}PING -n 1 -w 2000 #DC#localhost.%RANDOM%.%RANDOM%.%RANDOM%#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
-                oLinue.Add(string.Format("{0}COLOR 01", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
-                oLinue.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB, lc_BatFileBaseName + ".log"));
-                oLinue.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB, lc_BatFileBat));
-                oLinue.Add(")");
-                oLinue.Add("COLOR");
-                oLinue.Add("EXIT %RESULT%");
+                lc_BatLines.Add(string.Format("{0}PING -n 1 -w 2000 #DC#localhost.%RANDOM%.%RANDOM%.%RANDOM%#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
+                lc_BatLines.Add(string.Format("{0}COLOR 01", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB));
+                lc_BatLines.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB, lc_BatFileBaseName + ".log"));
+                lc_BatLines.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", ZenvoLin.Class.Static.SClsCommonInfo.GCST_CHAR_TAB, lc_BatFileBat));
+                lc_BatLines.Add(")");
+                lc_BatLines.Add("COLOR");
+                lc_BatLines.Add("EXIT %RESULT%");
 
                 string lc_BatFilePath = lc_PathWork + lc_BatFileBat;
                 lc_StreamBat = SClsCommonFile.FileOpenWrite(lc_BatFilePath, false, false, false);
                 // #DC# is a placeholder in every line above. It is replaced here in one pass with
                 // SClsCommonInfo.GCST_CHAR_DOUBLEQUOTATION so that paths containing spaces stay
                 // quoted.
-                lc_StreamBat.WriteLine(string.Join(Environment.NewLine, oLinue.ToArray()).Replace("#DC#", SClsCommonInfo.GCST_CHAR_DOUBLEQUOTATION));
+                lc_StreamBat.WriteLine(string.Join(Environment.NewLine, lc_BatLines.ToArray()).Replace("#DC#", SClsCommonInfo.GCST_CHAR_DOUBLEQUOTATION));
                 CloseStream(ref lc_StreamBat);
 
                 // The batch is added to the list so that it is copied to the output folder along
@@ -1002,8 +1002,8 @@ namespace ZenvoLin.Class.Static
             }
             finally
             {
-                CloseStream(ref lc_FillStrmSource);
-                CloseStream(ref lc_FillStrmOut);
+                CloseStream(ref lc_FileStrmSource);
+                CloseStream(ref lc_FileStrmOut);
                 CloseStream(ref lc_StreamBat);
 
                 // The work folder is removed whether the method succeeds or fails. Only the copies

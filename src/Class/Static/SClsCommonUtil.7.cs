@@ -120,8 +120,8 @@ namespace ZenvoLin.Class.Static
                 int _intIndex = 0;
                 long _intInnerBuffer = 0;
 
-                var _milTokenS = GetMilliSecond();
-                var _milToken = _milTokenS;
+                var _lngMilliSecondStart = GetMilliSecond();
+                var _lngMilliSecondNow = _lngMilliSecondStart;
 
                 #endregion
 
@@ -129,7 +129,7 @@ namespace ZenvoLin.Class.Static
                 {
                     // This guard throws a timeout once the loop has run longer than Int32.MaxValue
                     // milliseconds.
-                    if (System.Math.Abs(_milToken - _milTokenS) > System.Int32.MaxValue)
+                    if (System.Math.Abs(_lngMilliSecondNow - _lngMilliSecondStart) > System.Int32.MaxValue)
                     {
                         throw new Error.ExCommonTimeout(System.Int32.MaxValue);
                     }
@@ -174,9 +174,9 @@ namespace ZenvoLin.Class.Static
 
                     // A read can return fewer bytes than requested at the end of the file. Only
                     // the bytes actually read are written.
-                    int _intEndOfStream = _fsSrc.Read(_bytes, 0, _bytes.Length);
+                    int _intReadSize = _fsSrc.Read(_bytes, 0, _bytes.Length);
 
-                    if (_intEndOfStream < 1)
+                    if (_intReadSize < 1)
                     {
                         break;
                     }
@@ -200,7 +200,7 @@ namespace ZenvoLin.Class.Static
                         _lstPathName.Add(_strPathName);
                     }
 
-                    _fsDest.Write(_bytes, 0, _intEndOfStream);
+                    _fsDest.Write(_bytes, 0, _intReadSize);
 
                     // The count reaches 0 only after a remainder block, which is the last block of
                     // a piece.
@@ -209,7 +209,7 @@ namespace ZenvoLin.Class.Static
                         CloseStream(ref _fsDest);
                     }
 
-                    _milToken = GetMilliSecond();
+                    _lngMilliSecondNow = GetMilliSecond();
                 }
 
                 // Both streams must be closed before the batch is written and the pieces are
@@ -220,7 +220,7 @@ namespace ZenvoLin.Class.Static
                 #region バッチ作成
 
                 // 進捗状況
-                int _intParcent = (int)System.Math.Floor(100M / (decimal)_lstPathName.Count);
+                int _intPercent = (int)System.Math.Floor(100M / (decimal)_lstPathName.Count);
 
                 // バッチ名
                 var _strBatFileName = string.Format("ファイル結合({0}){1}",
@@ -235,95 +235,95 @@ namespace ZenvoLin.Class.Static
                 var _strLogFileNameDsp = _strBatFileName.Replace("&", "^&") + ".log";
 
                 // コマンド文字列
-                var _strCommand = new System.Collections.Generic.List<string>();
+                var _lstCommand = new System.Collections.Generic.List<string>();
 
                 // "#DC#" is a placeholder for a double quote throughout these lines. It is
                 // replaced in a single pass when the file is written, which keeps the format
                 // strings free of escaped quotes.
-                _strCommand.Add("@ECHO OFF");
-                _strCommand.Add("COLOR 79");
+                _lstCommand.Add("@ECHO OFF");
+                _lstCommand.Add("COLOR 79");
                 // The parentheses are escaped with "^" so cmd does not treat them as grouping
                 // characters.
-                _strCommand.Add("TITLE ■ファイル結合^(分割数指定^)■");
-                _strCommand.Add("ECHO しばらくお待ち下さい.....");
-                _strCommand.Add("ECHO.");
+                _lstCommand.Add("TITLE ■ファイル結合^(分割数指定^)■");
+                _lstCommand.Add("ECHO しばらくお待ち下さい.....");
+                _lstCommand.Add("ECHO.");
 
                 // ログファイル
-                _strCommand.Add(string.Format("SET LOG_FILE=.\\{0}", _strLogFileNameDsp));
+                _lstCommand.Add(string.Format("SET LOG_FILE=.\\{0}", _strLogFileNameDsp));
 
                 // 作業用フォルダ
-                _strCommand.Add("SET WORK_DIR=.\\work");
+                _lstCommand.Add("SET WORK_DIR=.\\work");
 
                 // 作業用フォルダ削除
-                _strCommand.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");
+                _lstCommand.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");
 
                 // 作業用フォルダ作成
-                _strCommand.Add("IF NOT EXIST #DC#%WORK_DIR%#DC# (MKDIR #DC#%WORK_DIR%#DC#>NUL)");
+                _lstCommand.Add("IF NOT EXIST #DC#%WORK_DIR%#DC# (MKDIR #DC#%WORK_DIR%#DC#>NUL)");
                 // The work subfolder is hidden while the join runs. It is removed again after the
                 // final copy.
-                _strCommand.Add("ATTRIB +H #DC#%WORK_DIR%#DC#>NUL");
+                _lstCommand.Add("ATTRIB +H #DC#%WORK_DIR%#DC#>NUL");
 
                 #region 結合コマンド
 
                 // 1ファイル目
-                _strCommand.Add(string.Format("COPY /B /V /Y #DC#.\\{0}#DC# #DC#%WORK_DIR%\\{0}#DC#>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", _lstPathName[0]));
-                _strCommand.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[0]));
+                _lstCommand.Add(string.Format("COPY /B /V /Y #DC#.\\{0}#DC# #DC#%WORK_DIR%\\{0}#DC#>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", _lstPathName[0]));
+                _lstCommand.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[0]));
 
                 // ２ファイル目から最終ファイルまで
                 for (int _indexCommand = 1; _indexCommand < _lstPathName.Count; _indexCommand++)
                 {
                     // "%%" produces a literal percent sign in a batch file. With 3 pieces,
-                    // _intParcent is floor(100 / 3) = 33, so the lines show 33% and then 66%.
-                    _strCommand.Add(string.Format("ECHO [{0}%%]", (_intParcent * _indexCommand).ToString("##0")));
+                    // _intPercent is floor(100 / 3) = 33, so the lines show 33% and then 66%.
+                    _lstCommand.Add(string.Format("ECHO [{0}%%]", (_intPercent * _indexCommand).ToString("##0")));
                     // The file joined so far plus the next piece are binary-copied into a new work
                     // file named after that piece. The older accumulated file and the source piece
                     // are then deleted, so about one piece's worth of extra disk space is held at
                     // a time.
-                    _strCommand.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC#+#DC#.\\{1}#DC# #DC#%WORK_DIR%\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", _lstPathName[_indexCommand - 1], _lstPathName[_indexCommand]));
-                    _strCommand.Add(string.Format("DEL /F #DC#%WORK_DIR%\\{0}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[_indexCommand - 1]));
-                    _strCommand.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[_indexCommand]));
+                    _lstCommand.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC#+#DC#.\\{1}#DC# #DC#%WORK_DIR%\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", _lstPathName[_indexCommand - 1], _lstPathName[_indexCommand]));
+                    _lstCommand.Add(string.Format("DEL /F #DC#%WORK_DIR%\\{0}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[_indexCommand - 1]));
+                    _lstCommand.Add(string.Format("DEL /F #DC#.\\{0}#DC#>>#DC#%LOG_FILE%#DC#", _lstPathName[_indexCommand]));
                 }
 
                 // 最終ファイル
-                _strCommand.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC# #DC#.\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", _lstPathName[_lstPathName.Count - 1], SClsCommonFile.GetName(_strPath01)));
+                _lstCommand.Add(string.Format("COPY /B /V /Y #DC#%WORK_DIR%\\{0}#DC# #DC#.\\{1}#DC#>>#DC#%LOG_FILE%#DC# || GOTO JOIN_END", _lstPathName[_lstPathName.Count - 1], SClsCommonFile.GetName(_strPath01)));
 
                 #endregion
 
                 // 作業用フォルダ削除
-                _strCommand.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");
+                _lstCommand.Add("IF EXIST #DC#%WORK_DIR%#DC# (RMDIR /S /Q #DC#%WORK_DIR%#DC#>NUL)");
 
                 // 終了コード
                 // A failed COPY jumps here past every later DEL and the RMDIR, so the pieces and
                 // the work folder are kept, and its ERRORLEVEL becomes RESULT.
-                _strCommand.Add(":JOIN_END");
-                _strCommand.Add("SET /A RESULT=%ERRORLEVEL%");
-                _strCommand.Add("ECHO ERROR:%RESULT%>>#DC#%LOG_FILE%#DC#");
+                _lstCommand.Add(":JOIN_END");
+                _lstCommand.Add("SET /A RESULT=%ERRORLEVEL%");
+                _lstCommand.Add("ECHO ERROR:%RESULT%>>#DC#%LOG_FILE%#DC#");
 
-                _strCommand.Add("ECHO.");
+                _lstCommand.Add("ECHO.");
                 // On failure, the window turns red and pauses. The log and the batch file are kept
                 // so the problem can be inspected.
-                _strCommand.Add("IF #DC#%RESULT%#DC# NEQ #DC#0#DC# (");
-                _strCommand.Add(string.Format("{0}COLOR 4E", SClsCommonInfo.GCST_CHAR_TAB));
-                _strCommand.Add(string.Format("{0}ECHO 結合エラー[%RESULT%]", SClsCommonInfo.GCST_CHAR_TAB));
-                _strCommand.Add(string.Format("{0}PAUSE", SClsCommonInfo.GCST_CHAR_TAB));
-                _strCommand.Add(") ELSE (");
-                _strCommand.Add(string.Format("{0}COLOR 1B", SClsCommonInfo.GCST_CHAR_TAB));
-                _strCommand.Add(string.Format("{0}ECHO 結合が完了しました。", SClsCommonInfo.GCST_CHAR_TAB));
+                _lstCommand.Add("IF #DC#%RESULT%#DC# NEQ #DC#0#DC# (");
+                _lstCommand.Add(string.Format("{0}COLOR 4E", SClsCommonInfo.GCST_CHAR_TAB));
+                _lstCommand.Add(string.Format("{0}ECHO 結合エラー[%RESULT%]", SClsCommonInfo.GCST_CHAR_TAB));
+                _lstCommand.Add(string.Format("{0}PAUSE", SClsCommonInfo.GCST_CHAR_TAB));
+                _lstCommand.Add(") ELSE (");
+                _lstCommand.Add(string.Format("{0}COLOR 1B", SClsCommonInfo.GCST_CHAR_TAB));
+                _lstCommand.Add(string.Format("{0}ECHO 結合が完了しました。", SClsCommonInfo.GCST_CHAR_TAB));
 
                 // The output of this PING is discarded; it serves only as a short pause before the
                 // window changes colour and the batch deletes its log and itself.
-                _strCommand.Add(string.Format("{0}PING -n 1 -w 2000 #DC#localhost.%RANDOM%.%RANDOM%.%RANDOM%#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB));
-                _strCommand.Add(string.Format("{0}COLOR 01", SClsCommonInfo.GCST_CHAR_TAB));
-                _strCommand.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB, _strBatFileName + ".log"));
+                _lstCommand.Add(string.Format("{0}PING -n 1 -w 2000 #DC#localhost.%RANDOM%.%RANDOM%.%RANDOM%#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB));
+                _lstCommand.Add(string.Format("{0}COLOR 01", SClsCommonInfo.GCST_CHAR_TAB));
+                _lstCommand.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB, _strBatFileName + ".log"));
                 // On success, the batch deletes itself as its last action inside the block.
-                _strCommand.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB, _strBatFileNameDsp));
+                _lstCommand.Add(string.Format("{0}DEL /F #DC#.\\{1}#DC#>NUL", SClsCommonInfo.GCST_CHAR_TAB, _strBatFileNameDsp));
 
                 // 終了コードで終了すると開いていたか分からないのでホワイトに戻しておく。
-                _strCommand.Add(")");
+                _lstCommand.Add(")");
                 // A bare COLOR restores the console's default colours before the exit code is
                 // returned.
-                _strCommand.Add("COLOR");
-                _strCommand.Add("EXIT %RESULT%");
+                _lstCommand.Add("COLOR");
+                _lstCommand.Add("EXIT %RESULT%");
 
                 // バッチファイル作成
                 var _strPath03 = _strPathWork + _strBatFileNameDsp;
@@ -331,7 +331,7 @@ namespace ZenvoLin.Class.Static
 
                 // The lines are joined with the platform newline, and "#DC#" is turned into double
                 // quotes in one step before writing.
-                _swBat.WriteLine(string.Join(System.Environment.NewLine, _strCommand.ToArray()).Replace("#DC#", SClsCommonInfo.GCST_CHAR_DOUBLEQUOTATION));
+                _swBat.WriteLine(string.Join(System.Environment.NewLine, _lstCommand.ToArray()).Replace("#DC#", SClsCommonInfo.GCST_CHAR_DOUBLEQUOTATION));
 
                 CloseStream(ref _swBat);
 
@@ -620,16 +620,16 @@ namespace ZenvoLin.Class.Static
                     _lstControlSort = _lstControl.OrderBy(c => c.SortValue).ToList();
                 }
 
-                System.Collections.Generic.List<System.Windows.Forms.Control> _lstRsult = new System.Collections.Generic.List<System.Windows.Forms.Control>();
+                System.Collections.Generic.List<System.Windows.Forms.Control> _lstResult = new System.Collections.Generic.List<System.Windows.Forms.Control>();
 
                 foreach (ClsCommonControlSort _ctrl in _lstControlSort)
                 {
-                    _lstRsult.Add(_ctrl.Ctrl);
+                    _lstResult.Add(_ctrl.Ctrl);
                 }
 
                 #endregion
 
-                return (_lstRsult == null || _lstRsult.Count < 1 ? null : _lstRsult.ToArray());
+                return (_lstResult == null || _lstResult.Count < 1 ? null : _lstResult.ToArray());
             }
             catch (System.Exception _er)
             {

@@ -559,13 +559,13 @@ namespace ZenvoLin.Class.Static
                 // not the calling executable. The same field order Major, Minor, Build, Revision
                 // is used.
                 var objAsmName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
-                System.Version vClientVer = objAsmName.Version;
+                System.Version vLibraryVer = objAsmName.Version;
 
                 return string.Format("{0}.{1}.{2}.{3}",
-                                                    vClientVer.Major.ToString(),
-                                                    vClientVer.Minor.ToString(),
-                                                    vClientVer.Build.ToString(),
-                                                    vClientVer.Revision.ToString()
+                                                    vLibraryVer.Major.ToString(),
+                                                    vLibraryVer.Minor.ToString(),
+                                                    vLibraryVer.Build.ToString(),
+                                                    vLibraryVer.Revision.ToString()
                                                    );
             }
             catch (Exception ex)
