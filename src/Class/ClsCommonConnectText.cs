@@ -224,11 +224,11 @@ namespace ZenvoLin.Class
                 bool booIsSetConnectString = false;
                 // The first format that opens wins; a failed attempt is logged and the next format
                 // is tried.
-                foreach (string strConnectSturegOne in new string[] { PCST_CONNECT_FORMAT_1, PCST_CONNECT_FORMAT_2 })
+                foreach (string strConnectFormatOne in new string[] { PCST_CONNECT_FORMAT_1, PCST_CONNECT_FORMAT_2 })
                 {
                     try
                     {
-                        string strConnectString = string.Format(strConnectSturegOne, _strDir, Static.SClsCommonInfo.GCST_CHAR_DOUBLEQUOTATION, (_booFirstRowIsField == true) ? "Yes" : "No", (_booSplitIsTab == true) ? "TabDelimited" : "CSVDelimited");
+                        string strConnectString = string.Format(strConnectFormatOne, _strDir, Static.SClsCommonInfo.GCST_CHAR_DOUBLEQUOTATION, (_booFirstRowIsField == true) ? "Yes" : "No", (_booSplitIsTab == true) ? "TabDelimited" : "CSVDelimited");
                         this.ConnectString = strConnectString;
                         base.Open();
                         booIsSetConnectString = true;

@@ -33,7 +33,7 @@ namespace ZenvoLin.Class
 
         private struct PStcData
         {
-            internal object strValue;
+            internal object objValue;
             internal string strDisp;
         };
 
@@ -115,7 +115,7 @@ namespace ZenvoLin.Class
 				{
 					// Uses the argument's Equals, so the comparison follows the runtime type: the
 					// string "1" never matches a stored int 1.
-					if (paramValue.Equals(buf.strValue))
+					if (paramValue.Equals(buf.objValue))
 					{
 						return (true);
 					}
@@ -200,7 +200,7 @@ namespace ZenvoLin.Class
 					// Removes only the first match and breaks at once; modifying the list while
 					// the foreach continued would throw, and the break also stops before a second
 					// match could be found.
-					if (buf.strValue.Equals(paramValue))
+					if (buf.objValue.Equals(paramValue))
 					{
 						_listData.Remove(buf);
 						break;
@@ -274,7 +274,7 @@ namespace ZenvoLin.Class
 
 				// --------------------------------------------- 値の再レイアウト
 
-				strWk_Data.strValue = paramValue;
+				strWk_Data.objValue = paramValue;
 				strWk_Data.strDisp = paramDisp;
 				_listData.Add(strWk_Data);
 			}
@@ -452,7 +452,7 @@ namespace ZenvoLin.Class
 				// 表示処理
 				foreach (PStcData buf in _listData)
 				{
-					objWk_Value = buf.strValue;
+					objWk_Value = buf.objValue;
 					strWk_Disp = buf.strDisp;
 					if (paramShowValue)
 					{

@@ -165,8 +165,7 @@ namespace ZenvoLin.Class
                 }
                 // Pairs are joined with "|" too, so a type name or filter that contains "|" would
                 // break the pairing.
-                string strResult = string.Join("|", listFilter.ToArray());
-                return strResult;
+                return string.Join("|", listFilter.ToArray());
             }
             catch (Exception exp)
             {

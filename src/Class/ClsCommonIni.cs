@@ -60,12 +60,12 @@ namespace ZenvoLin.Class
         /// <summary>
         /// ﾜｰｸﾃﾞｨﾚｸﾄﾘ
         /// </summary>
-        private readonly string _strDir = null;
+        private readonly string _strWorkDir = null;
 
         /// <summary>
         /// ﾜｰｸﾌｧｲﾙﾊﾟｽ
         /// </summary>
-        private string _strPath = null;
+        private string _strWorkPath = null;
 
         #endregion
 
@@ -118,21 +118,21 @@ namespace ZenvoLin.Class
                 {
                     // 作業ﾌｫﾙﾀﾞ作成
                     string strDirName = MethodBase.GetCurrentMethod().DeclaringType.Name + DateTime.Now.ToString("yyyyMMddHHmmssfff");
-                    // _strDir is readonly, but it can still be assigned here because this is the
+                    // _strWorkDir is readonly, but it can still be assigned here because this is the
                     // constructor. Each retry replaces the candidate path.
-                    _strDir = strDir + strDirName;
+                    _strWorkDir = strDir + strDirName;
 
-                    if (!SClsCommonDirectory.IsDirectory(_strDir))
+                    if (!SClsCommonDirectory.IsDirectory(_strWorkDir))
                     {
                         // The folder is only created once IsDirectory has reported that the name
                         // is free. An existing folder from another instance is never reused.
-                        SClsCommonDirectory.DirectoryCreate(_strDir, false);
+                        SClsCommonDirectory.DirectoryCreate(_strWorkDir, false);
 
                         // ﾊﾟｽ末を調整(最後に\を強制付加)
-                        SClsCommonDirectory.PathSeparator(ref _strDir, false);
+                        SClsCommonDirectory.PathSeparator(ref _strWorkDir, false);
 
                         // 読み取り専用属性を外す
-                        SClsCommonDirectory.SetAttribute(_strDir, null, true);
+                        SClsCommonDirectory.SetAttribute(_strWorkDir, null, true);
 
                         break;
                     }
@@ -175,32 +175,32 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
                 // The rebuilt message names the class and method, then the trailing line-number
                 // part of the inner stack trace. The regex matches a stack trace ending in "行"
                 // plus digits, and gives an empty string when there is no such ending. The
                 // original exception is kept as InnerException.
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
             finally
             {
                 // 失敗したらﾜｰｸﾃﾞｨﾚｸﾄﾘを削除して終了
-                if (!bolResult && !SClsCommonUtil.IsNullValue(_strDir) && SClsCommonDirectory.IsDirectory(_strDir))
+                if (!bolResult && !SClsCommonUtil.IsNullValue(_strWorkDir) && SClsCommonDirectory.IsDirectory(_strWorkDir))
                 {
-                    SClsCommonDirectory.DirectoryDelete(_strDir, true, false);
+                    SClsCommonDirectory.DirectoryDelete(_strWorkDir, true, false);
                 }
             }
         }
@@ -229,9 +229,9 @@ namespace ZenvoLin.Class
 
                 // The work folder is deleted together with its contents, including Ini.csv and any
                 // leftover backup copy.
-                if (!SClsCommonUtil.IsNullValue(_strDir) && SClsCommonDirectory.IsDirectory(_strDir))
+                if (!SClsCommonUtil.IsNullValue(_strWorkDir) && SClsCommonDirectory.IsDirectory(_strWorkDir))
                 {
-                    SClsCommonDirectory.DirectoryDelete(_strDir, true, false);
+                    SClsCommonDirectory.DirectoryDelete(_strWorkDir, true, false);
                 }
 
                 #endregion
@@ -244,19 +244,19 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -289,7 +289,7 @@ namespace ZenvoLin.Class
                 }
 
                 // ﾜｰｸﾃﾞｨﾚｸﾄﾘを操作する場合はﾜｰｸﾃﾞｨﾚｸﾄﾘが必須
-                if (SClsCommonUtil.IsNullValue(_strDir) || !SClsCommonDirectory.IsDirectory(_strDir))
+                if (SClsCommonUtil.IsNullValue(_strWorkDir) || !SClsCommonDirectory.IsDirectory(_strWorkDir))
                 {
                     throw new ExCommonNullInstance("_strWorkDir");
                 }
@@ -362,8 +362,8 @@ namespace ZenvoLin.Class
                                 // first valid key line.
                                 if (bolEmpty)
                                 {
-                                    _strPath = _strDir + PCST_CSV_NAME;
-                                    objWriter = SClsCommonFile.FileOpenWrite(_strPath, false, false, false);
+                                    _strWorkPath = _strWorkDir + PCST_CSV_NAME;
+                                    objWriter = SClsCommonFile.FileOpenWrite(_strWorkPath, false, false, false);
                                     objWriter.WriteLine(SClsCommonUtil.JoinCsv(new string[] { PCST_FIELD_SECTION, PCST_FIELD_KEY, PCST_FIELD_VALUE }, false, true));
                                     bolEmpty = false;
                                 }
@@ -383,8 +383,8 @@ namespace ZenvoLin.Class
                 // 有効な行がない場合の対策
                 if (bolEmpty)
                 {
-                    _strPath = _strDir + PCST_CSV_NAME;
-                    objWriter = SClsCommonFile.FileOpenWrite(_strPath, false, false, false);
+                    _strWorkPath = _strWorkDir + PCST_CSV_NAME;
+                    objWriter = SClsCommonFile.FileOpenWrite(_strWorkPath, false, false, false);
                     objWriter.WriteLine(SClsCommonUtil.JoinCsv(new string[] { PCST_FIELD_SECTION, PCST_FIELD_KEY, PCST_FIELD_VALUE }, false, true));
                 }
 
@@ -400,7 +400,7 @@ namespace ZenvoLin.Class
                 // テキスト接続を開始する
                 //--------------------------------------------------
 
-                _clsConnect = new ClsCommonConnectText(_strDir, true, false);
+                _clsConnect = new ClsCommonConnectText(_strWorkDir, true, false);
 
                 #endregion
             }
@@ -412,19 +412,19 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -471,7 +471,7 @@ namespace ZenvoLin.Class
                 }
 
                 // ﾜｰｸﾌｧｲﾙを操作する場合はﾌｧｲﾙ名が必須
-                if (SClsCommonUtil.IsNullValue(_strPath) || !SClsCommonFile.IsFile(_strPath))
+                if (SClsCommonUtil.IsNullValue(_strWorkPath) || !SClsCommonFile.IsFile(_strWorkPath))
                 {
                     throw new ExCommonNullInstance("_strWorkPath");
                 }
@@ -492,7 +492,7 @@ namespace ZenvoLin.Class
                 //--------------------------------------------------
 
                 // ﾜｰｸﾌｧｲﾙを作成する
-                objWriter = SClsCommonFile.FileOpenWrite(_strPath, true, false, false);
+                objWriter = SClsCommonFile.FileOpenWrite(_strWorkPath, true, false, false);
 
                 // 項目を書き込む
                 objWriter.WriteLine(SClsCommonUtil.JoinCsv(new string[] { paramSection, paramKey, paramValue }, false, true));
@@ -592,19 +592,19 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -651,7 +651,7 @@ namespace ZenvoLin.Class
                 }
 
                 // ﾜｰｸﾌｧｲﾙを操作する場合はﾌｧｲﾙ名が必須
-                if (SClsCommonUtil.IsNullValue(_strPath) || !SClsCommonFile.IsFile(_strPath))
+                if (SClsCommonUtil.IsNullValue(_strWorkPath) || !SClsCommonFile.IsFile(_strWorkPath))
                 {
                     throw new ExCommonNullInstance("_strWorkPath");
                 }
@@ -773,19 +773,19 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -831,7 +831,7 @@ namespace ZenvoLin.Class
                 }
 
                 // ﾜｰｸﾌｧｲﾙを操作する場合はﾌｧｲﾙ名が必須
-                if (SClsCommonUtil.IsNullValue(_strPath) || !SClsCommonFile.IsFile(_strPath))
+                if (SClsCommonUtil.IsNullValue(_strWorkPath) || !SClsCommonFile.IsFile(_strWorkPath))
                 {
                     throw new ExCommonNullInstance("_strWorkPath");
                 }
@@ -967,19 +967,19 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -1024,7 +1024,7 @@ namespace ZenvoLin.Class
                 }
 
                 // ﾜｰｸﾌｧｲﾙを操作する場合はﾌｧｲﾙ名が必須
-                if (SClsCommonUtil.IsNullValue(_strPath) || !SClsCommonFile.IsFile(_strPath))
+                if (SClsCommonUtil.IsNullValue(_strWorkPath) || !SClsCommonFile.IsFile(_strWorkPath))
                 {
                     throw new ExCommonNullInstance("_strWorkPath");
                 }
@@ -1129,19 +1129,19 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -1217,19 +1217,19 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -1332,19 +1332,19 @@ namespace ZenvoLin.Class
                     // エラー情報を再構築
                     //--------------------------------------------------
 
-                    string strErrorMassage = null;
+                    string strErrorMessage = null;
 
-                    strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                    strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                    strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                    strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                    strErrorMassage += ex.Message;
+                    strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                    strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                    strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                    strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                    strErrorMessage += ex.Message;
 
                     //--------------------------------------------------
                     // エラー情報を返す
                     //--------------------------------------------------
 
-                    throw new Exception(strErrorMassage, ex);
+                    throw new Exception(strErrorMessage, ex);
 
                     #endregion
                 }
@@ -1398,19 +1398,19 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -1447,19 +1447,19 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -1517,7 +1517,7 @@ namespace ZenvoLin.Class
                 #region ﾃﾝﾎﾟﾗﾘへ退避
 
                 // Iniﾌｧｲﾙのﾊﾞｯｸｱｯﾌﾟをﾜｰｸﾃﾞｨﾚｸﾄﾘ配下へ作成する
-                strIniPathBkup = _strDir + _strIniName;
+                strIniPathBkup = _strWorkDir + _strIniName;
                 // A copy of the ini file is kept in the work directory before anything is changed.
                 // The finally block deletes it on success or copies it back over the ini path on
                 // failure, so a failed call leaves the file as it was before the call.
@@ -1615,21 +1615,21 @@ namespace ZenvoLin.Class
                 // エラー情報を再構築
                 //--------------------------------------------------
 
-                string strErrorMassage = null;
+                string strErrorMessage = null;
 
                 // The message is rebuilt before the throw, and the finally block below still
                 // restores the backup before the exception leaves this method.
-                strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                strErrorMassage += ex.Message;
+                strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                strErrorMessage += ex.Message;
 
                 //--------------------------------------------------
                 // エラー情報を返す
                 //--------------------------------------------------
 
-                throw new Exception(strErrorMassage, ex);
+                throw new Exception(strErrorMessage, ex);
 
                 #endregion
             }
@@ -1745,19 +1745,19 @@ namespace ZenvoLin.Class
                     // エラー情報を再構築
                     //--------------------------------------------------
 
-                    string strErrorMassage = null;
+                    string strErrorMessage = null;
 
-                    strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                    strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                    strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                    strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                    strErrorMassage += ex.Message;
+                    strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                    strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                    strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                    strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                    strErrorMessage += ex.Message;
 
                     //--------------------------------------------------
                     // エラー情報を返す
                     //--------------------------------------------------
 
-                    throw new Exception(strErrorMassage, ex);
+                    throw new Exception(strErrorMessage, ex);
 
                     #endregion
                 }
@@ -1866,19 +1866,19 @@ namespace ZenvoLin.Class
                     // エラー情報を再構築
                     //--------------------------------------------------
 
-                    string strErrorMassage = null;
+                    string strErrorMessage = null;
 
-                    strErrorMassage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
-                    strErrorMassage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
-                    strErrorMassage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
-                    strErrorMassage += "--------------------------------------------------" + Environment.NewLine;
-                    strErrorMassage += ex.Message;
+                    strErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
+                    strErrorMessage += Regex.Match(ex.StackTrace.Trim(), @"行 +\d{1,}$").Value + Environment.NewLine;
+                    strErrorMessage += "エラー種類：" + ex.GetType().Name + Environment.NewLine;
+                    strErrorMessage += "--------------------------------------------------" + Environment.NewLine;
+                    strErrorMessage += ex.Message;
 
                     //--------------------------------------------------
                     // エラー情報を返す
                     //--------------------------------------------------
 
-                    throw new Exception(strErrorMassage, ex);
+                    throw new Exception(strErrorMessage, ex);
 
                     #endregion
                 }

@@ -480,10 +480,10 @@ namespace ZenvoLin.Class
                 //--------------------------
                 // 戻り値を格納
                 //--------------------------
-                var Value = _objTable.Rows[Index].ItemArray[paramColumnIndex];
+                var objValue = _objTable.Rows[Index].ItemArray[paramColumnIndex];
                 // Values that IsNullValue flags are handed back as null, so callers test for null
                 // rather than DBNull.
-                return Value.IsNullValue() ? null : Value;
+                return objValue.IsNullValue() ? null : objValue;
             }
             catch (Exception ex)
             {
@@ -740,7 +740,7 @@ namespace ZenvoLin.Class
             // fails.
             StreamWriter objStreamWriter = null;
             DataTable objDtOutput = null;
-            var strWorkPath = (string)null;
+            string strWorkPath = null;
 
             try
             {
@@ -851,7 +851,7 @@ namespace ZenvoLin.Class
 
                         // With the comma flag off, the fields are separated by a tab, as in
                         // OutputCsv. For example, "AB" and "12" give "AB\t12".
-                        objWorkList.Add(string.Join(paramSeparatorIsComma ? "," : "\t", objLine.ToArray()));
+                        objWorkList.Add(string.Join(paramSeparatorIsComma ? "," : SClsCommonInfo.GCST_CHAR_TAB, objLine.ToArray()));
 
                         //--------------------------
                         // 行数が500行を超えた場合、ファイルへ書き込み
@@ -928,7 +928,7 @@ namespace ZenvoLin.Class
             // These are declared outside the try so that finally can release them on every path.
             StreamWriter objStreamWriter = null;
             DataTable objDtOutput = null;
-            var strWorkPath = (string)null;
+            string strWorkPath = null;
 
             try
             {

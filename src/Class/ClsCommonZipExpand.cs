@@ -245,10 +245,10 @@ namespace ZenvoLin.Class
                     }
                     // 末尾にパス区切りを付ける
                     SClsCommonDirectory.PathSeparator(ref paramOutputDir, false);
-                    foreach (string x in strExpandPaths)
+                    foreach (string strExpandPath in strExpandPaths)
                     {
                         // 解凍ファイルのディレクトリを取得
-                        string strDir = SClsCommonFile.FileDirectory(x);
+                        string strDir = SClsCommonFile.FileDirectory(strExpandPath);
                         // 出力フォルダでのディレクトリ生成
                         string strOutputCheckDir = strDir.Replace(this._strDir, paramOutputDir);
                         if (!SClsCommonDirectory.IsDirectory(strOutputCheckDir))
@@ -257,7 +257,7 @@ namespace ZenvoLin.Class
                         }
 
                         // 出力パス生成
-                        string strOutputCheckPath = x.Replace(this._strDir, paramOutputDir);
+                        string strOutputCheckPath = strExpandPath.Replace(this._strDir, paramOutputDir);
                         // 出力先フォルダに同ファイルが存在し、上書き不可の場合はExceptionを返却する。
                         if (SClsCommonFile.IsFile(strOutputCheckPath) && !paramOverwrite)
                         {
@@ -265,7 +265,7 @@ namespace ZenvoLin.Class
                         }
 
                         // ファイルコピー
-                        SClsCommonFile.FileCopy(x, strOutputCheckPath, true, true);
+                        SClsCommonFile.FileCopy(strExpandPath, strOutputCheckPath, true, true);
                         // The returned list holds output-folder paths, not work-folder paths.
                         listExpandFile.Add(strOutputCheckPath);
                     }
