@@ -157,8 +157,7 @@ namespace ZenvoLin.Class.Abstract
                     // With no key given, the name of the calling method is used instead. A
                     // property getter named get_Mode therefore looks up MODE.
                     var frame = new System.Diagnostics.StackFrame(1);
-                    string methodName = frame.GetMethod().Name;
-                    paramSection = methodName;
+                    paramSection = frame.GetMethod().Name;
                 }
                 if (!SClsCommonUtil.IsNullValue(paramSection))
                 {

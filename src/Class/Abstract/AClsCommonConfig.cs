@@ -71,7 +71,7 @@ namespace ZenvoLin.Class.Abstract
 				string path = this.Path;
 				if (!SClsCommonUtil.IsNullValue(path) && SClsCommonFile.IsFile(path))
 				{
-					SClsCommonFile.SetAttribute(path, new bool?(true), new bool?(true));
+					SClsCommonFile.SetAttribute(path, true, true);
 				}
 			}
 			catch (Exception e)
@@ -106,10 +106,10 @@ namespace ZenvoLin.Class.Abstract
 				// again.
 				if (SClsCommonFile.IsFile(path))
 				{
-					SClsCommonFile.SetAttribute(path, new bool?(false), new bool?(false));
+					SClsCommonFile.SetAttribute(path, false, false);
 				}
 				paramData.WriteXml(path, XmlWriteMode.WriteSchema, true);
-				SClsCommonFile.SetAttribute(path, new bool?(false), new bool?(false));
+				SClsCommonFile.SetAttribute(path, false, false);
 			}
 			catch (Exception e)
 			{
@@ -139,35 +139,35 @@ namespace ZenvoLin.Class.Abstract
 					dataTable = new DataTable(name);
 					// Clears the attributes before reading. Both flags are set again below on both
 					// paths, so the file is hidden and read-only after each load.
-					SClsCommonFile.SetAttribute(path, new bool?(false), new bool?(false));
+					SClsCommonFile.SetAttribute(path, false, false);
 					dataTable.ReadXml(path);
 				}
 				else
 				{
-					DataColumn column = new DataColumn("ID", typeof(string))
+					DataColumn columnId = new DataColumn(PCST_FIELD_1_ID, typeof(string))
 					{
 						AllowDBNull = false
 					};
-					DataColumn column2 = new DataColumn("VALUE", typeof(string))
+					DataColumn columnValue = new DataColumn(PCST_FIELD_2_VALUE, typeof(string))
 					{
 						AllowDBNull = false
 					};
 					dataTable = new DataTable(name);
 					dataTable.Columns.AddRange(new DataColumn[]
 					{
-						column,
-						column2
+						columnId,
+						columnValue
 					});
 					// With ID as the primary key, duplicate IDs are refused within one table
 					// instance.
 					dataTable.PrimaryKey = new DataColumn[]
 					{
-						column
+						columnId
 					};
 					dataTable.AcceptChanges();
 					this.Save(dataTable);
 				}
-				SClsCommonFile.SetAttribute(path, new bool?(true), new bool?(true));
+				SClsCommonFile.SetAttribute(path, true, true);
 				return dataTable;
 			}
 			catch (Exception e)
@@ -203,22 +203,22 @@ namespace ZenvoLin.Class.Abstract
 				{
 					// Single quotes are doubled for the filter expression. For example, O'Neil
 					// becomes ID = 'O''Neil'.
-					DataRow[] array = dataTable.Select(string.Format("{0} = '{1}'", "ID", paramId.Replace("'", "''")));
-					if (array == null || array.Length < 1)
+					DataRow[] dataRows = dataTable.Select(string.Format("{0} = '{1}'", PCST_FIELD_1_ID, paramId.Replace("'", "''")));
+					if (dataRows == null || dataRows.Length < 1)
 					{
 						result = null;
 					}
 					else
 					{
-						if (array.Length != 1)
+						if (dataRows.Length != 1)
 						{
 							throw new ExCommonSystem("データが複数存在。[ID:{0}]", new string[]
 							{
 								paramId
 							});
 						}
-						object obj = array[0]["VALUE"];
-						result = (SClsCommonUtil.IsNullValue(obj) ? null : obj.ToString());
+						object objValue = dataRows[0][PCST_FIELD_2_VALUE];
+						result = (SClsCommonUtil.IsNullValue(objValue) ? null : objValue.ToString());
 					}
 				}
 			}
@@ -262,7 +262,7 @@ namespace ZenvoLin.Class.Abstract
 						DataRow dataRow = dataTable.Rows[i];
 						// Letter case is ignored, as the table's primary key does, and only the
 						// first matching row is removed.
-						if (dataRow["ID"].ToString().Equals(paramId, StringComparison.OrdinalIgnoreCase))
+						if (dataRow[PCST_FIELD_1_ID].ToString().Equals(paramId, StringComparison.OrdinalIgnoreCase))
 						{
 							dataTable.Rows.Remove(dataRow);
 							break;
@@ -272,8 +272,8 @@ namespace ZenvoLin.Class.Abstract
 				if (!SClsCommonUtil.IsNullValue(paramValue))
 				{
 					DataRow dataRow = dataTable.NewRow();
-					dataRow["ID"] = paramId;
-					dataRow["VALUE"] = paramValue;
+					dataRow[PCST_FIELD_1_ID] = paramId;
+					dataRow[PCST_FIELD_2_VALUE] = paramValue;
 					dataTable.Rows.Add(dataRow);
 				}
 				// AcceptChanges commits the removal and the addition before writing, so the file

@@ -385,18 +385,14 @@ namespace ZenvoLin.Class.Singleton
                     throw new ExCommonSystem("加算対象が不明。");
                 }
 
-                int iResult = 0;
-
                 object[] objParams = new object[] { strDateInterval, paramDate1, paramDate2 };
                 // The sign of the result follows the order of the two dates as passed to the
                 // script.
                 object ret = this._objSc.Run("FuncIntDateDiff", ref objParams);
-                if (SClsCommonUtil.IsNullValue(ret) || !int.TryParse(ret.ToString(), out iResult))
+                if (SClsCommonUtil.IsNullValue(ret) || !int.TryParse(ret.ToString(), out result))
                 {
                     throw new ExCommonSystem("結果取得に失敗。");
                 }
-
-                result = iResult;
             }
             catch (Exception ex)
             {

@@ -357,7 +357,6 @@ namespace ZenvoLin.Class.Singleton
             Match matchReg;
             string strDate, strYear, strMonth, strDay;
             DateTime dateWork;
-            ClsCommonIDValue clsList;
             ClsCommonIDValue[] clsLists;
             try
             {
@@ -405,8 +404,7 @@ namespace ZenvoLin.Class.Singleton
                                     continue;
                                 }
                                 // ファイル一覧更新
-                                clsList = new ClsCommonIDValue(dateWork.ToString("yyyyMMdd"), strPath, null, null, null, null);
-                                listFile.Add(clsList);
+                                listFile.Add(new ClsCommonIDValue(dateWork.ToString("yyyyMMdd"), strPath, null, null, null, null));
                             }
                         }
                     }

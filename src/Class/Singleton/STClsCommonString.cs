@@ -183,7 +183,7 @@ namespace ZenvoLin.Class.Singleton {
 		/// <exception cref="ExCommonParameter">引数が不正です</exception>
 		private string Convert(string paramValue, int paramConversion) {
 			string strException = string.Empty;
-			ClsCommonRecordset clsRsst = null;
+			ClsCommonRecordset clsRecordset = null;
 
 			try {
 				// The input must be non-empty, and the conversion code must be within 1 to 128.
@@ -198,13 +198,13 @@ namespace ZenvoLin.Class.Singleton {
 				string strSQL = string.Format("SELECT STRCONV('{0}', {1})", new string[] { paramValue.Replace("'", "''"), paramConversion.ToString("0") });
 
 				// The second argument passed here is true in every call this class makes.
-				clsRsst = _clsConn.SQLSelect(strSQL, true);
+				clsRecordset = _clsConn.SQLSelect(strSQL, true);
 				// Exactly one row is expected from the single-expression SELECT. Zero rows or
 				// several rows are both treated as a failed conversion.
-				if (clsRsst == null || clsRsst.RecordCount != 1) {
+				if (clsRecordset == null || clsRecordset.RecordCount != 1) {
 					throw new ExCommonSystem("変換に失敗。");
 				}
-				object objData = clsRsst.Value(0);
+				object objData = clsRecordset.Value(0);
 				// An empty or null result is rejected rather than returned, so callers never
 				// receive a blank string from a non-blank input.
 				if (SClsCommonUtil.IsNullValue(objData)) {
@@ -221,7 +221,7 @@ namespace ZenvoLin.Class.Singleton {
 				throw new Exception(strException, ex);
 			} finally {
 				//Recordset
-				SClsCommonUtil.CloseRecordset(ref clsRsst);
+				SClsCommonUtil.CloseRecordset(ref clsRecordset);
 			}
 		}
 

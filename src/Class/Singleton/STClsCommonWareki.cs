@@ -48,8 +48,8 @@ namespace ZenvoLin.Class.Singleton {
                 // class uses two-digit era years ("yy"), so later years cannot be represented.
                 this.DateMax = System.DateTime.ParseExact(this.NowGengoJapaneseLarge + "99年12月31日", "ggyy年MM月dd日", this._objCulture);
                 DateTime tmpDateChange = new System.DateTime(1868, 1, 1);
-                int tmpWaitCountMilliSecond = SClsCommonUtil.GetBootMilliSecond();
-                int tmpBeginCountMilliSecond = tmpWaitCountMilliSecond;
+                int tmpBeginCountMilliSecond = SClsCommonUtil.GetBootMilliSecond();
+                int tmpWaitCountMilliSecond = tmpBeginCountMilliSecond;
                 while (true) {
                     try {
                         tmpDateChange = tmpDateChange.AddYears(1);
@@ -66,12 +66,12 @@ namespace ZenvoLin.Class.Singleton {
                     // Guards each probe loop with a 3000 ms limit based on
                     // SClsCommonUtil.GetBootMilliSecond, so a calendar that never formats or never
                     // fails raises ExCommonTimeout instead of hanging the constructor.
-                    if (Math.Abs(tmpWaitCountMilliSecond - tmpBeginCountMilliSecond) > 3000) {
+                    if (Math.Abs(tmpBeginCountMilliSecond - tmpWaitCountMilliSecond) > 3000) {
                         throw new ExCommonTimeout(3000);                    }
-                    tmpBeginCountMilliSecond = SClsCommonUtil.GetBootMilliSecond();
+                    tmpWaitCountMilliSecond = SClsCommonUtil.GetBootMilliSecond();
                 }
                 tmpBeginCountMilliSecond = SClsCommonUtil.GetBootMilliSecond();
-                int tmpWaitCountMilliSecond1 = tmpBeginCountMilliSecond;
+                tmpWaitCountMilliSecond = tmpBeginCountMilliSecond;
                 while (true) {
                     try {
                         // Steps back a month at a time until formatting fails, so the date ends up
@@ -84,12 +84,12 @@ namespace ZenvoLin.Class.Singleton {
                     }
                     catch (Exception) {
                         throw;                    }
-                    if (Math.Abs(tmpBeginCountMilliSecond - tmpWaitCountMilliSecond1) > 3000) {
+                    if (Math.Abs(tmpBeginCountMilliSecond - tmpWaitCountMilliSecond) > 3000) {
                         throw new ExCommonTimeout(3000);                    }
-                    tmpWaitCountMilliSecond1 = SClsCommonUtil.GetBootMilliSecond();
+                    tmpWaitCountMilliSecond = SClsCommonUtil.GetBootMilliSecond();
                 }
                 tmpBeginCountMilliSecond = SClsCommonUtil.GetBootMilliSecond();
-                int tmpWaitCountMilliSecond2 = tmpBeginCountMilliSecond;
+                tmpWaitCountMilliSecond = tmpBeginCountMilliSecond;
                 while (true) {
                     try {
                         // Steps forward a day at a time to the first date that formats; that date
@@ -102,9 +102,9 @@ namespace ZenvoLin.Class.Singleton {
                     }
                     catch (Exception) {
                         throw;                    }
-                    if (Math.Abs(tmpBeginCountMilliSecond - tmpWaitCountMilliSecond2) > 3000) {
+                    if (Math.Abs(tmpBeginCountMilliSecond - tmpWaitCountMilliSecond) > 3000) {
                         throw new ExCommonTimeout(3000);                    }
-                    tmpWaitCountMilliSecond2 = SClsCommonUtil.GetBootMilliSecond();
+                    tmpWaitCountMilliSecond = SClsCommonUtil.GetBootMilliSecond();
                 }
                 this.DateMin = tmpDateChange;
                 System.Globalization.DateTimeFormatInfo tmpInternalInfo = this._objCulture.DateTimeFormat;
@@ -520,13 +520,12 @@ namespace ZenvoLin.Class.Singleton {
         /// </summary>
         public bool IsDateRange(DateTime paramDate) {
             try {
-                if (SClsCommonUtil.IsNullValue((object)paramDate)) {
+                if (SClsCommonUtil.IsNullValue(paramDate)) {
                     throw new ExCommonParameter();                }
                 long tmpLongTarget = long.Parse(paramDate.ToString("yyyyMMdd"));
                 long tmpLongDateMin = long.Parse(this.DateMin.ToString("yyyyMMdd"));
                 long tmpLongDateMax = long.Parse(this.DateMax.ToString("yyyyMMdd"));
-                bool ret = tmpLongTarget >= tmpLongDateMin && !(tmpLongTarget > tmpLongDateMax);
-                return ret;
+                return tmpLongTarget >= tmpLongDateMin && !(tmpLongTarget > tmpLongDateMax);
             }
             catch (Exception ex) {
                 string tmpErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
@@ -547,15 +546,15 @@ namespace ZenvoLin.Class.Singleton {
                 paramDate = SClsCommonUtil.IsEmptyDate(paramDate) ? System.DateTime.Now : paramDate;
                 if (!this.IsDateRange(paramDate)) {
                     throw new ExCommonSystem("有効範囲外日付。[{0}]", this._strRangeDate);                }
-                string tmpGengoJapaneseLarge = this.ConvGengoJapanese(paramDate.ToString("gg", this._objCulture), paramShort);
-                if (SClsCommonUtil.IsNullValue(tmpGengoJapaneseLarge) || !this.IsGengo(tmpGengoJapaneseLarge)) {
+                string tmpGengoJapanese = this.ConvGengoJapanese(paramDate.ToString("gg", this._objCulture), paramShort);
+                if (SClsCommonUtil.IsNullValue(tmpGengoJapanese) || !this.IsGengo(tmpGengoJapanese)) {
                     throw new ExCommonSystem("元号取得に失敗。[{0}]", paramDate.ToString("yyyy/MM/dd"));                }
                 // This Replace acts on the whole string, so "01年" is replaced wherever it appears.
                 // Here it only occurs as the year part because month and day use "月" and "日".
-                string tmpDatetime1 = paramDate.ToString("yy年MM月dd日", this._objCulture).Replace("01年", "元年");
-                if (SClsCommonUtil.IsNullValue(tmpDatetime1)) {
+                string tmpDate = paramDate.ToString("yy年MM月dd日", this._objCulture).Replace("01年", "元年");
+                if (SClsCommonUtil.IsNullValue(tmpDate)) {
                     throw new ExCommonSystem("年月日変換に失敗。[{0}]", paramDate.ToString("yyyy/MM/dd"));                }
-                return tmpGengoJapaneseLarge + tmpDatetime1;
+                return tmpGengoJapanese + tmpDate;
             }
             catch (Exception ex) {
                 string tmpErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
@@ -572,19 +571,18 @@ namespace ZenvoLin.Class.Singleton {
                 paramDate = SClsCommonUtil.IsEmptyDate(paramDate) ? System.DateTime.Now : paramDate;
                 if (!this.IsDateRange(paramDate)) {
                     throw new ExCommonSystem("有効範囲外日付。[{0}]", this._strRangeDate);                }
-                string tmpReturn = this.ConvWarekiJapanese(paramDate, paramShort);
-                if (SClsCommonUtil.IsNullValue(tmpReturn)) {
+                string tmpWareki = this.ConvWarekiJapanese(paramDate, paramShort);
+                if (SClsCommonUtil.IsNullValue(tmpWareki)) {
                     throw new ExCommonSystem("和暦変換に失敗。[{0}]", paramDate.ToString("yyyy/MM/dd"));                }
                 string tmpGengo = null;
                 int tmpYear = -1;
                 int tmpMonth = -1;
                 int tmpDay = -1;
-                if (!SClsCommonUtil.SplitWareki(tmpReturn, out tmpGengo, out tmpYear, out tmpMonth, out tmpDay)) {
-                    throw new ExCommonSystem("和暦分割に失敗。", tmpReturn);                }
+                if (!SClsCommonUtil.SplitWareki(tmpWareki, out tmpGengo, out tmpYear, out tmpMonth, out tmpDay)) {
+                    throw new ExCommonSystem("和暦分割に失敗。", tmpWareki);                }
                 // Rebuilds the text from its parts so the day is dropped. Year 1 is turned back
                 // into "元年" after the two-digit format.
-                string ret = string.Format("{0}{1}年{2}月", tmpGengo, tmpYear.ToString("00"), tmpMonth.ToString("00")).Replace("01年", "元年");
-                return ret;
+                return string.Format("{0}{1}年{2}月", tmpGengo, tmpYear.ToString("00"), tmpMonth.ToString("00")).Replace("01年", "元年");
             }
             catch (Exception ex) {
                 string tmpErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
@@ -611,7 +609,7 @@ namespace ZenvoLin.Class.Singleton {
                 // Removes spaces and turns "元年" into "01年" so the fixed "ggyy年" patterns can parse
                 // the first year of an era.
                 paramDate = Regex.Replace(paramDate, " +", string.Empty).Replace("元年", "01年").Trim();
-                string tmpMatch = null;
+                string tmpGengo = null;
                 int tmpYear = -1;
                 int tmpMonth = -1;
                 System.DateTime tmpDate = new System.DateTime();
@@ -643,16 +641,15 @@ namespace ZenvoLin.Class.Singleton {
                         string tmpStrDay = (tmpStrYear.Equals("01") && tmpStrMonth.Equals(this._dicDate[tmpStrGengo][0].ToString("MM"))) ? this._dicDate[tmpStrGengo][0].ToString("dd") : "01";
                         if (!this.TryConvDate(string.Format("{0}{1}年{2}月{3}日", tmpStrGengo, tmpStrYear, tmpStrMonth, tmpStrDay), out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
                             throw new ExCommonSystem("仮日付変換に失敗。", paramDate);                        }
-                    } else if (SClsCommonUtil.SplitWareki(paramDate, out tmpMatch, out tmpYear, out tmpMonth)) {
-                        tmpMatch = this.ConvGengoJapanese(tmpMatch);
-                        string tmpStrDay = (tmpYear == 1 && tmpMonth == this._dicDate[tmpMatch][0].Month) ? this._dicDate[tmpMatch][0].ToString("dd") : "01";
-                        if (!this.TryConvDate(string.Format("{0}{1}年{2}月{3}日", tmpMatch, tmpYear.ToString("00"), tmpMonth.ToString("00"), tmpStrDay), out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
+                    } else if (SClsCommonUtil.SplitWareki(paramDate, out tmpGengo, out tmpYear, out tmpMonth)) {
+                        tmpGengo = this.ConvGengoJapanese(tmpGengo);
+                        string tmpStrDay = (tmpYear == 1 && tmpMonth == this._dicDate[tmpGengo][0].Month) ? this._dicDate[tmpGengo][0].ToString("dd") : "01";
+                        if (!this.TryConvDate(string.Format("{0}{1}年{2}月{3}日", tmpGengo, tmpYear.ToString("00"), tmpMonth.ToString("00"), tmpStrDay), out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
                             throw new ExCommonSystem("仮日付変換に失敗。", paramDate);                        }
                     } else {
                         throw new ExCommonSystem("変換パターンが不明。[{0}]", paramDate);                    }
                 }
-                string ret = this.ConvWarekiJapaneseMonth(tmpDate, paramShort);
-                return ret;
+                return this.ConvWarekiJapaneseMonth(tmpDate, paramShort);
             }
             catch (Exception ex) {
                 string tmpErrorMessage = "発生場所：" + MethodBase.GetCurrentMethod().DeclaringType.Name + "." + MethodBase.GetCurrentMethod().Name + Environment.NewLine;
@@ -743,7 +740,7 @@ namespace ZenvoLin.Class.Singleton {
                 if (SClsCommonUtil.IsNullValue(paramDate)) {
                     throw new ExCommonParameter();                }
                 paramDate = Regex.Replace(paramDate, " +", string.Empty).Trim().Replace("元年", "01年");
-                string tmpMatch = null;
+                string tmpGengo = null;
                 int tmpYear = -1;
                 int tmpMonth = -1;
                 int tmpDay = -1;
@@ -761,15 +758,15 @@ namespace ZenvoLin.Class.Singleton {
                         if (!DateTime.TryParse(string.Format("{0}/{1}/{2}", paramDate.Substring(0, 4), paramDate.Substring(4, 2), paramDate.Substring(6, 2)), out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
                             throw new ExCommonSystem("日付変換に失敗。[{0}]", paramDate);                        }
                     } else if (Regex.IsMatch(paramDate, @"^\d{7}$")) {
-                        tmpMatch = this.ConvGengoJapanese(paramDate.Substring(0, 1));
+                        tmpGengo = this.ConvGengoJapanese(paramDate.Substring(0, 1));
                         string tmpStrYear = paramDate.Substring(1, 2);
                         string tmpStrMonth = paramDate.Substring(3, 2);
                         string tmpStrDay = paramDate.Substring(5, 2);
-                        if (!System.DateTime.TryParseExact(string.Format("{0}{1}年{2}月{3}日", tmpMatch, tmpStrYear, tmpStrMonth, tmpStrDay), "ggyy年MM月dd日", this._objCulture, DateTimeStyles.None, out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
+                        if (!System.DateTime.TryParseExact(string.Format("{0}{1}年{2}月{3}日", tmpGengo, tmpStrYear, tmpStrMonth, tmpStrDay), "ggyy年MM月dd日", this._objCulture, DateTimeStyles.None, out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
                             throw new ExCommonSystem("GEEMMDD→日付変換に失敗。", paramDate);                        }
-                    } else if (SClsCommonUtil.SplitWareki(paramDate, out tmpMatch, out tmpYear, out tmpMonth, out tmpDay)) {
-                        tmpMatch = this.ConvGengoJapanese(tmpMatch);
-                        if (!DateTime.TryParseExact(string.Format("{0}{1}年{2}月{3}日", tmpMatch, tmpYear.ToString("00"), tmpMonth.ToString("00"), tmpDay.ToString("00")), "ggyy年MM月dd日", this._objCulture, DateTimeStyles.None, out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
+                    } else if (SClsCommonUtil.SplitWareki(paramDate, out tmpGengo, out tmpYear, out tmpMonth, out tmpDay)) {
+                        tmpGengo = this.ConvGengoJapanese(tmpGengo);
+                        if (!DateTime.TryParseExact(string.Format("{0}{1}年{2}月{3}日", tmpGengo, tmpYear.ToString("00"), tmpMonth.ToString("00"), tmpDay.ToString("00")), "ggyy年MM月dd日", this._objCulture, DateTimeStyles.None, out tmpDate) || SClsCommonUtil.IsEmptyDate(tmpDate)) {
                             throw new ExCommonSystem("和暦→日付変換に失敗。[{0}]", paramDate);                        }
                     } else {
                         throw new ExCommonSystem("変換パターンが不明。[{0}]", paramDate);                    }
